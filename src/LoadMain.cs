@@ -94,9 +94,8 @@ namespace Project
 		private void PromotionScreen_Done()
 			{
 				
-				// Square index 32 is rank 2, file 0 in the rank*16+file layout used by
-				// Board.GetSquare.
-				PromotionMove(32,PromotionScreen.MoveNameSelected);
+				// PlacePiece stored the promotion square in get_Promotionvalue.
+				PromotionMove(get_Promotionvalue,PromotionScreen.MoveNameSelected);
 				
 			}
 		//Event raised when engine is done thinking!
@@ -735,6 +734,7 @@ namespace Project
 							
 							TimerCheck();
 						   game.MakeAMove(mv.Name,mv.Piece,mv.To);
+						   IsWhite = false;
 						    m_movesPossible.Clear();
 							m_Possible.Clear();
 							break;

@@ -279,9 +279,10 @@ namespace Project
  
           #region TurnController Static methodds used
                /// <summary>
-               /// In cheat mode the key loses its last character. A leading "~" is then removed.
-               /// Without a "~", the turn passes back to White. Outside cheat mode the whole key
-               /// goes to the Cheater, and NewChange is cleared.
+               /// In cheat mode the key loses its last character. A leading "~" is then removed and
+               /// the lift goes to NormalPick; without a "~" the drop goes to NormalPlace, which
+               /// hands the turn back to White once the move is complete. Outside cheat mode the
+               /// whole key goes to the Cheater, and NewChange is cleared.
                /// </summary>
                public static void RobotTurn (string key)
                {
@@ -294,9 +295,10 @@ namespace Project
                          Cheater.NewChange = true;
                          if (key[0] == Convert.ToChar ("~")) {
                               key = key.Substring (1, key.Length - 1);
+                              NormalPick (Convert.ToInt16 (key), move.Description);
                          }
                          else {
-                              LoadMain.IsWhiteTurn = true;
+                              NormalPlace (Convert.ToInt16 (key), move.Description);
                          }
                     }
                     else {
@@ -799,9 +801,9 @@ namespace Project
                #region Decoding  
           /// <summary>
           /// Chooses a decoding by the length of the description. Lengths 5 and 6 can hold "O-O-O"
-          /// with or without a suffix. Lengths 3 and 4 can hold "O-O". Castling is encoded only
-          /// once per Robot, because HasCastl is never cleared. Any exception, including one from
-          /// sending, is dropped silently.
+          /// with or without a suffix. Lengths 3 and 4 can hold "O-O". Castling is encoded and sent
+          /// only once per Robot, because HasCastl is never cleared. Any exception, including one
+          /// from sending, is dropped silently.
           /// </summary>
           private void DecodeString ()
           {
@@ -828,6 +830,7 @@ namespace Project
                                    _Piece = FindIndex(CurrentMove.Piece.Abbreviation.ToString(), true);
 
                                    HasCastl = true;
+                                   SendMove();
                                    break;
                               }
                               break;
@@ -842,6 +845,7 @@ namespace Project
                                    // type code 4.
                                    _Type = FindIndex("O-O-O", false);
                                    _Piece = FindIndex(CurrentMove.Piece.Abbreviation.ToString(), true);
+                                   SendMove();
                                    break;
 
                               }
@@ -862,8 +866,8 @@ namespace Project
 
           /// <summary>
           /// Scans the description for 'x' or '-' to fill _From, _To, _Type and _Piece, then sends
-          /// them. If no branch sets the fields, the values from the last call are used, or null on
-          /// the first call, which throws at the conversion below.
+          /// them through SendMove. If no branch sets the fields, the values from the last call are
+          /// used, or null on the first call, which throws at the conversion in SendMove.
           /// </summary>
           private void Checktype(String str)
           {
@@ -975,7 +979,14 @@ namespace Project
                          }
                     }
                }
+               SendMove();
+          }
 
+          /// <summary>
+          /// Sends the decoded move to the robot arm.
+          /// </summary>
+          private void SendMove()
+          {
                // Each square name becomes the character codes of its letter and digit. For
                // example, "E2" gives 69 and 50, which make "6950". Type and Piece send the code of
                // their first digit, so type "1" is sent as "49".

@@ -49,7 +49,7 @@ namespace Project.MainMenu
 
             // Opaque blending with no alpha, because the full-screen background covers everything
             // behind it.
-            sprit.Begin(SpriteBlendMode.None);
+            sprit.Begin(SpriteSortMode.Deferred, BlendState.Opaque);
 
             sprit.Draw(backGround, new Rectangle(0,0,view.Width,view.Height),Color.White);
 

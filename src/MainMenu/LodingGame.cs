@@ -84,8 +84,7 @@ namespace Project.MainMenu
         private static bool IsActive;
         private bool GameOver;
         /// <summary>
-        /// Static, so the count of placed pieces is shared by all instances and survives a new
-        /// LodingGame.
+        /// Static, so the static key handling can count; each new LodingGame starts it again.
         /// </summary>
         static private int PieceCounter = 0;
         public LodingGame(MainMenuScreen maninmenu) : base("Chess Playing Robot Game")
@@ -108,6 +107,11 @@ namespace Project.MainMenu
             PromotionDone = false;
             Isblack = false;
             Castle = false;
+            // Each game places its pieces afresh: the count and the slots of the last game go.
+            PieceCounter = 0;
+            Array.Clear(Place, 0, Place.Length);
+            StartPositionPick.Clear();
+            StartPositionPlace.Clear();
             // Place starts zero-filled, so slot 0 would already match a first key of 0 and GetKeys
             // would decrement the counter for it. Setting it to -1 keeps that repeat check from
             // matching before anything is placed.
@@ -116,18 +120,17 @@ namespace Project.MainMenu
         }
 
         /// <summary>
-        /// IsActive true stops keys from reaching ChessMain once the game is over.
+        /// IsActive true stops keys from reaching ChessMain once the game is over. LoadMain raises
+        /// this from its own thread, so CheckTimer adds the Game Over screen on the game's thread.
         /// </summary>
         private void LoadMain_gameover()
         {
-            ScreenEffect.AddScreen(new GameOver(1, LoadMain.IsWhiteTurn));
             this.GameOver = true;
             LodingGame.IsActive = true;
         }
 
         private void Robot_Gameover()
         {
-            ScreenEffect.AddScreen(new GameOver(1, LoadMain.IsWhiteTurn));
             this.GameOver = true;
             LodingGame.IsActive = true;
         }
@@ -570,7 +573,8 @@ namespace Project.MainMenu
             DrawErrorMessages();
             sprit.End();
             // The 3D models are drawn after the sprite batch ends, so they render on top of the
-            // background and text.
+            // background and text. The sprite batch leaves depth testing off; the models need it.
+            ScreenEffect.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
             DrawModel();
             base.Draw(gameTime);
         }
@@ -579,12 +583,13 @@ namespace Project.MainMenu
         /// </summary>
         private void CheckTimer()
         {
-            // GameOver is set by a timeout in DrawTimers or by the game-over handlers; IsActive
-            // true stops further moves.
+            // GameOver is set by a timeout in DrawTimers or by the game-over handlers; it is
+            // cleared once the screen is added, so the screen is added once. IsActive true stops
+            // further moves.
             if (this.GameOver == true)
             {
                 ScreenEffect.AddScreen(new GameOver(0, LoadMain.IsWhiteTurn));
-                this.GameOver = true;
+                this.GameOver = false;
                 LodingGame.IsActive = true;
             }
         }
