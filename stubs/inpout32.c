@@ -1,8 +1,9 @@
 /* Stand-in for the parallel-port driver inpout32.dll that ParallelPort.Output calls through
  * Out32. There is no LED board here: the driver keeps the last byte written to each port in a
  * small text file, one "port value" line per port, named by the setting PARALLEL_PORT_FILE
- * (default parallel-port.txt in the working folder). The file is rewritten on every call, so its
- * size stays bounded however often the game writes. */
+ * (default parallel-port.txt in the working folder). The file is written anew and renamed into place
+ * on every call, so a reader never sees it half written and its size stays bounded however often
+ * the game writes. */
 #include <stdio.h>
 #include <stdlib.h>
 
@@ -25,10 +26,15 @@ void Out32(short port, short data)
     bytes[i] = (unsigned char)data;
 
     const char *name = getenv("PARALLEL_PORT_FILE");
-    FILE *file = fopen(name != NULL ? name : "parallel-port.txt", "w");
+    char temporary[4096];
+    if (name == NULL)
+        name = "parallel-port.txt";
+    snprintf(temporary, sizeof temporary, "%s.tmp", name);
+    FILE *file = fopen(temporary, "w");
     if (file == NULL)
         return;
     for (int j = 0; j < used; j++)
         fprintf(file, "%d %d\n", ports[j], bytes[j]);
     fclose(file);
+    rename(temporary, name);
 }

@@ -89,8 +89,8 @@ namespace Project.MainMenu
         static private int PieceCounter = 0;
         public LodingGame(MainMenuScreen maninmenu) : base("Chess Playing Robot Game")
         {
-            // These are static events; each LodingGame adds its handlers, and nothing in this
-            // class removes them.
+            // These are static events; each LodingGame adds its handlers, and UnLoadedContent
+            // removes them when the screen leaves.
             LoadMain.Promotion += new LoadMain.delegatetypePromptoion(LoadMain_Promotion);
             PromotionScreen.Done += new PromotionScreen.delegatedonePromotion(PromotionScreen_Done);
             Robot.Gameover += new Robot.GameOver(Robot_Gameover);
@@ -457,10 +457,10 @@ namespace Project.MainMenu
 
         public override void UnLoadedContent()
         {
-
-
-
-
+            LoadMain.Promotion -= new LoadMain.delegatetypePromptoion(LoadMain_Promotion);
+            PromotionScreen.Done -= new PromotionScreen.delegatedonePromotion(PromotionScreen_Done);
+            Robot.Gameover -= new Robot.GameOver(Robot_Gameover);
+            LoadMain.gameover -= new LoadMain.DelegateTypeGameOver(LoadMain_gameover);
             base.UnLoadedContent();
         }
 

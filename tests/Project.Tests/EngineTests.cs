@@ -34,7 +34,7 @@ namespace Project.Tests
 			return null;
 		}
 
-		private static void Play(string line)
+		internal static void Play(string line)
 		{
 			foreach (string fromTo in line.Split(' '))
 			{

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Concurrent;
+using System.Diagnostics;
 using System.Linq;
 using System.Threading;
+using Microsoft.Xna.Framework;
 using Project.Loaded;
 using Project.MainMenu;
 using Xunit;
@@ -16,24 +18,45 @@ namespace Project.Tests
     }
 
     /// <summary>
-    /// The real game, started once through its start class on a thread of its own (the graphics
-    /// context belongs to one thread); tests hand it work and run its frames there.
+    /// The real game, started once through its start class and run on a thread of its own; tests
+    /// hand it work, which it does in its next frame, and wait for its frames.
     /// </summary>
     public sealed class GameHost : IDisposable
     {
         private readonly BlockingCollection<Action> work = new BlockingCollection<Action>();
         private readonly Thread thread;
+        private int frame;
         public ChessPlayingRobot Game;
+
+        /// <summary>Does the tests' work in the game's own Update and counts the frames.</summary>
+        private class Pump : GameComponent
+        {
+            private readonly GameHost host;
+
+            public Pump(GameHost host) : base(host.Game)
+            {
+                this.host = host;
+            }
+
+            public override void Update(GameTime gameTime)
+            {
+                Action action;
+                while (host.work.TryTake(out action))
+                    action();
+                Interlocked.Increment(ref host.frame);
+            }
+        }
 
         public GameHost()
         {
             thread = new Thread(() =>
             {
-                foreach (Action action in work.GetConsumingEnumerable())
-                    action();
+                Game = new ChessPlayingRobot();
+                Game.Components.Add(new Pump(this));
+                Game.Run();
             });
             thread.Start();
-            Run(() => { Game = new ChessPlayingRobot(); Game.RunOneFrame(); });
+            Frames(1);
         }
 
         public void Run(Action action)
@@ -47,7 +70,7 @@ namespace Project.Tests
                     catch (Exception e) { failure = e; }
                     done.Set();
                 });
-                done.Wait();
+                Assert.True(done.Wait(TimeSpan.FromSeconds(30)), "the game stopped");
             }
             if (failure != null)
                 throw new Exception("on the game's thread", failure);
@@ -55,17 +78,19 @@ namespace Project.Tests
 
         public void Frames(int count)
         {
-            Run(() => { for (int i = 0; i < count; i++) Game.RunOneFrame(); });
+            int target = frame + count;
+            FramesUntil(() => frame >= target);
         }
 
-        /// <summary>Runs frames until the condition holds, or fails after the timeout.</summary>
+        /// <summary>Runs frames until the condition, tested in each frame, holds, or fails after the timeout.</summary>
         public void FramesUntil(Func<bool> condition, int seconds = 20)
         {
             DateTime end = DateTime.Now.AddSeconds(seconds);
-            while (!condition())
+            bool holds = false;
+            while (!holds)
             {
                 Assert.True(DateTime.Now < end, "timed out");
-                Frames(1);
+                Run(() => holds = condition());
             }
         }
 
@@ -79,15 +104,69 @@ namespace Project.Tests
             }
         }
 
+        /// <summary>A board move and the one second of its animation.</summary>
+        public void MoveOnBoard(params string[] messages)
+        {
+            Board(messages);
+            Frames(75);
+        }
+
+        /// <summary>Waits for the robot's reply, the count-th move of the game.</summary>
+        public void WaitForRobot(int count)
+        {
+            FramesUntil(() => game.MoveHistory.Count == count && !game.PlayerBlack.IsThinking);
+        }
+
+        /// <summary>A human move, the robot's reply, and the arm playing it.</summary>
+        public void HumanThenRobot(params string[] messages)
+        {
+            int count = game.MoveHistory.Count + 2;
+            MoveOnBoard(messages);
+            WaitForRobot(count);
+            ArmPlays();
+        }
+
+        /// <summary>The robot arm plays the engine's last move on the board.</summary>
+        public void ArmPlays()
+        {
+            Move move = game.MoveHistory.Last;
+            string from = move.From.Ordinal.ToString(), to = move.To.Ordinal.ToString();
+            if (move.Name == Move.enmName.CastleKingSide)
+            {
+                MoveOnBoard("~116x", "118x");
+                MoveOnBoard("~119x", "117x");
+            }
+            else if (move.pieceCaptured != null)
+                MoveOnBoard("~" + from + "x", "~" + to + "x", to + "x");
+            else
+                MoveOnBoard("~" + from + "x", to + "x");
+            Assert.True(LoadMain.IsWhiteTurn);
+        }
+
+        /// <summary>A key pressed on the game's window, held over a few frames as a person would.</summary>
+        public void Key(string key)
+        {
+            Xdotool("search --pid " + Environment.ProcessId + " windowfocus --sync");
+            Frames(3);
+            Xdotool("keydown " + key);
+            Frames(3);
+            Xdotool("keyup " + key);
+            Frames(3);
+        }
+
+        private static void Xdotool(string arguments)
+        {
+            using (Process xdotool = Process.Start("xdotool", arguments))
+                xdotool.WaitForExit();
+        }
+
         public static GameScreen Top
         {
             get { return ScreenEffect.GetScreens().Last(); }
         }
 
-        /// <summary>
-        /// The main menu's New Game, then every piece dropped on its start square.
-        /// </summary>
-        public void NewGame()
+        /// <summary>The screens as the program starts: the background and the main menu.</summary>
+        public void MainMenu()
         {
             Run(() =>
             {
@@ -96,10 +175,17 @@ namespace Project.Tests
                 ScreenEffect screens = (ScreenEffect)Game.Components[0];
                 screens.AddScreen(new LoadBackGround());
                 screens.AddScreen(new MainMenuScreen());
-                Difficulty.Load();
-                game.New();
-                screens.AddScreen(new LodingGame((MainMenuScreen)Top));
             });
+        }
+
+        /// <summary>
+        /// The main menu's New Game, then every piece dropped on its start square.
+        /// </summary>
+        public void NewGame()
+        {
+            MainMenu();
+            Key("Return");
+            Assert.IsType<LodingGame>(Top);
             foreach (int rank in new[] { 0, 1, 6, 7 })
                 for (int file = 0; file < 8; file++)
                     Board(rank * 16 + file + "x");
@@ -108,7 +194,7 @@ namespace Project.Tests
 
         public void Dispose()
         {
-            work.CompleteAdding();
+            Run(() => Game.Exit());
             thread.Join();
         }
     }

@@ -1,0 +1,127 @@
+using System;
+using System.Linq;
+using Microsoft.Xna.Framework.Graphics;
+using Project.Loaded;
+using Project.MainMenu;
+using Xunit;
+
+namespace Project.Tests
+{
+    /// <summary>
+    /// The start, the menus, the options and the placing of the pieces, through the running game.
+    /// </summary>
+    [Collection("Game")]
+    public class GameTests
+    {
+        private readonly GameHost host;
+
+        public GameTests(GameHost host)
+        {
+            this.host = host;
+        }
+
+        [Fact]
+        public void StartLoadsEveryContentItem()
+        {
+            ScreenEffect screens = (ScreenEffect)host.Game.Components[0];
+            for (int i = 0; i < 14; i++)
+                Assert.NotEmpty(screens.GetModel(i).Meshes);
+            Assert.All(new[] { screens.GetSpritFont, screens.GetFontText }, font => Assert.Contains('\u0639', font.Characters));
+            Assert.All(new Texture2D[] { screens.GetShadow, screens.GetBackGround, screens.GetBoarder, screens.ErrorTexture, screens.getpiece(3) }, Assert.NotNull);
+            Assert.All(new[] { ScreenEffect.PlaceEffect, ScreenEffect.KillTick, ScreenEffect.CheckMove }, Assert.NotNull);
+        }
+
+        [Fact]
+        public void MainMenuEnterOnNewGameStartsTheGame()
+        {
+            host.MainMenu();
+            host.Key("Down");
+            host.Key("Up");
+            host.Key("Return");
+            Assert.IsType<LodingGame>(GameHost.Top);
+            Assert.True(LodingGame.ISActive);
+        }
+
+        [Fact]
+        public void OptionsSavedAreWhatTheNextGameUses()
+        {
+            host.MainMenu();
+            host.Key("Down");
+            host.Key("Return");
+            Assert.IsType<Option>(GameHost.Top);
+            host.Key("Return");   // countdown mode
+            host.Key("Down");
+            host.Key("Return");   // 65 s
+            host.Key("Down");
+            host.Key("Down");
+            host.Key("Down");
+            host.Key("Return");   // no lights
+            host.Key("Escape");
+            Assert.IsType<MainMenuScreen>(GameHost.Top);
+            host.NewGame();
+            try
+            {
+                Assert.False(Difficulty.UserTimer);
+                Assert.Equal(TimeSpan.FromSeconds(65), Difficulty.Timer_Interval);
+                Assert.Equal(65, Difficulty.Get_MaxTimer);
+                Assert.False(Difficulty.Get_LED);
+            }
+            finally
+            {
+                host.Run(() => new Option(null).SaveOptionsData(null, EventArgs.Empty));
+                Difficulty.Load();
+            }
+        }
+
+        [Fact]
+        public void CountdownPastTheLimitLosesTheGame()
+        {
+            host.Run(() =>
+            {
+                Option option = new Option(null);
+                option.TrueLevel(null, EventArgs.Empty);
+                option.SaveOptionsData(null, EventArgs.Empty);
+            });
+            try
+            {
+                host.NewGame();
+                host.FramesUntil(() => Timers.Clock().TotalSeconds > 1);
+                host.FramesUntil(() => GameHost.Top is GameOver, 75);
+                Assert.True(LodingGame.ISActive);
+            }
+            finally
+            {
+                host.Run(() => new Option(null).SaveOptionsData(null, EventArgs.Empty));
+                Difficulty.Load();
+            }
+        }
+
+        [Fact]
+        public void PlacingTheThirtyTwoPiecesStartsPlay()
+        {
+            host.MainMenu();
+            host.Key("Return");
+            host.Board("52x");
+            foreach (int rank in new[] { 0, 1, 6, 7 })
+                for (int file = 0; file < 8; file++)
+                {
+                    Assert.True(LodingGame.ISActive);
+                    host.Board(rank * 16 + file + "x");
+                }
+            Assert.False(LodingGame.ISActive);
+        }
+
+        [Fact]
+        public void EscapeInLevelModePausesAndResumeLetsTheBoardThrough()
+        {
+            host.NewGame();
+            host.Key("Escape");
+            Assert.IsType<PuaseGmae>(GameHost.Top);
+            Assert.True(LodingGame.ISActive);
+            host.Key("Return");
+            Assert.IsType<LodingGame>(GameHost.Top);
+            host.MoveOnBoard("~20x", "52x");
+            Assert.Equal("e4", game.MoveHistory.First().To.Name);
+        }
+    }
+}
