@@ -585,10 +585,10 @@ namespace Project.MainMenu
         {
             // GameOver is set by a timeout in DrawTimers or by the game-over handlers; it is
             // cleared once the screen is added, so the screen is added once. IsActive true stops
-            // further moves.
+            // further moves. The side to play has lost, so the other side is named the winner.
             if (this.GameOver == true)
             {
-                ScreenEffect.AddScreen(new GameOver(0, LoadMain.IsWhiteTurn));
+                ScreenEffect.AddScreen(new GameOver(0, !LoadMain.IsWhiteTurn));
                 this.GameOver = false;
                 LodingGame.IsActive = true;
             }
