@@ -107,7 +107,9 @@ namespace Project.MainMenu
             PromotionDone = false;
             Isblack = false;
             Castle = false;
-            // Each game places its pieces afresh: the count and the slots of the last game go.
+            // Each game places its pieces afresh: the count and the slots of the last game go, and
+            // its clock starts again at the first turn.
+            Timers.IsBeging = true;
             PieceCounter = 0;
             Array.Clear(Place, 0, Place.Length);
             StartPositionPick.Clear();

@@ -20,6 +20,13 @@ namespace Project.Tests
             this.host = host;
         }
 
+        /// <summary>The options as the Option screen opens, saved for the tests that follow.</summary>
+        private void SaveDefaultOptions()
+        {
+            host.Run(() => new Option(null).SaveOptionsData(null, EventArgs.Empty));
+            Difficulty.Load();
+        }
+
         [Fact]
         public void StartLoadsEveryContentItem()
         {
@@ -58,9 +65,9 @@ namespace Project.Tests
             host.Key("Return");   // no lights
             host.Key("Escape");
             Assert.IsType<MainMenuScreen>(GameHost.Top);
-            host.NewGame();
             try
             {
+                host.NewGame();
                 Assert.False(Difficulty.UserTimer);
                 Assert.Equal(TimeSpan.FromSeconds(65), Difficulty.Timer_Interval);
                 Assert.Equal(65, Difficulty.Get_MaxTimer);
@@ -68,8 +75,7 @@ namespace Project.Tests
             }
             finally
             {
-                host.Run(() => new Option(null).SaveOptionsData(null, EventArgs.Empty));
-                Difficulty.Load();
+                SaveDefaultOptions();
             }
         }
 
@@ -86,13 +92,13 @@ namespace Project.Tests
             {
                 host.NewGame();
                 host.FramesUntil(() => Timers.Clock().TotalSeconds > 1);
+                Assert.True(Timers.Clock().TotalSeconds < 5);
                 host.FramesUntil(() => GameHost.Top is GameOver, 75);
                 Assert.True(LodingGame.ISActive);
             }
             finally
             {
-                host.Run(() => new Option(null).SaveOptionsData(null, EventArgs.Empty));
-                Difficulty.Load();
+                SaveDefaultOptions();
             }
         }
 
