@@ -121,10 +121,5 @@ namespace Project
 				}
 			}
 		}
-
-		public override string ToString()
-		{
-			return m_squareFrom.Name + m_squareTo.Name + Description;
-		}
 	}
 }

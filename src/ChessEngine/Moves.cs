@@ -22,11 +22,6 @@ namespace Project
 			get { return m_colMoves.Count == 0 ? null : m_colMoves[m_colMoves.Count - 1]; }
 		}
 
-		internal Move this[int index]
-		{
-			get { return m_colMoves[index]; }
-		}
-
 		public void Add(Move move)
 		{
 			m_colMoves.Add(move);

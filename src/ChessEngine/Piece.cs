@@ -92,11 +92,6 @@ namespace Project
 			}
 		}
 
-		public override string ToString()
-		{
-			return m_strMID;
-		}
-
 		/// <summary>Appends this piece's legal moves.</summary>
 		public void GenerateLegalMoves(Moves moves)
 		{

@@ -18,7 +18,6 @@ namespace Project.ChessEngine
 		private Player m_player;
 		private int m_intDepth;
 		private volatile bool m_blnStop;
-		private long m_lngNodes;
 
 		internal Search(Player player, int depth)
 		{
@@ -39,11 +38,6 @@ namespace Project.ChessEngine
 		internal bool Stopped
 		{
 			get { return m_blnStop; }
-		}
-
-		internal long Nodes
-		{
-			get { return m_lngNodes; }
 		}
 
 		/// <summary>Asks a running search to unwind; Run then returns null.</summary>
@@ -92,7 +86,6 @@ namespace Project.ChessEngine
 
 		private int Negamax(Player side, int depth, int ply, int alpha, int beta)
 		{
-			m_lngNodes++;
 			if (m_blnStop)
 				return 0;
 			if (depth <= 0)

@@ -44,10 +44,5 @@ namespace Project
 			get { return m_piece; }
 			internal set { m_piece = value; }
 		}
-
-		public override string ToString()
-		{
-			return Name;
-		}
 	}
 }
