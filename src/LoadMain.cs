@@ -90,6 +90,20 @@ namespace Project
 			KCastle = false;
 			m_Possible.Clear();
 			}	
+		/// <summary>
+		/// Removes the handlers the constructor added, so a game that has left no longer reacts
+		/// to the engine's or the promotion screen's events.
+		/// </summary>
+		public void RemoveHandlers()
+			{
+			game.PlayerWhite.MoveConsidered -= new Player.delegatetypePlayerEvent(Player_MoveConsidered);
+			game.PlayerBlack.MoveConsidered -= new Player.delegatetypePlayerEvent(Player_MoveConsidered);
+			game.PlayerWhite.ThinkingBeginning -= new Player.delegatetypePlayerEvent(Player_ThinkingBeginning);
+			game.PlayerBlack.ThinkingBeginning -= new Player.delegatetypePlayerEvent(Player_ThinkingBeginning);
+			Player.BlackDone -= new Player.delegatetypePlayerEvent(Player_BlackDone);
+			game.BoardPositionChanged -= new game.delegatetypeGameEvent(Game_BoardPositionChanged);
+			PromotionScreen.Done -= new PromotionScreen.delegatedonePromotion(PromotionScreen_Done);
+			}
 		//Event raised from the promotion screen
 		private void PromotionScreen_Done()
 			{
@@ -103,6 +117,7 @@ namespace Project
 			{
 				Moves m = Player.getTo;
 				Robot rbtt = new Robot();
+				rbtt.Player_BlackDone();
 					}
 	
 		//Event raised when player is thining 

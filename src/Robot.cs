@@ -134,17 +134,13 @@ namespace Project
                     _Type = null;
                     _Piece = null;
 
-                    // The subscription below is added again each time a Robot is built, so more
-                    // than one instance means RobotControl runs more than once per move.
                     PiecePromoted = new List<string>();
-               // When ever robot thinks it has done a movement , it will call an event (delegate) to message our app to read what the robot has done.
-                    Player.BlackDone += new Player.delegatetypePlayerEvent(Player_BlackDone);
                }
                /// <summary>
-               /// Runs after the engine finishes Black's move. It decodes that move and sends it to
-               /// the robot.
+               /// LoadMain calls this on a new Robot after the engine finishes Black's move. It
+               /// decodes that move and sends it to the robot.
                /// </summary>
-               void Player_BlackDone()
+               internal void Player_BlackDone()
                {
                     RobotControl();
                }
@@ -282,12 +278,19 @@ namespace Project
                /// In cheat mode the key loses its last character. A leading "~" is then removed and
                /// the lift goes to NormalPick; without a "~" the drop goes to NormalPlace, which
                /// hands the turn back to White once the move is complete. Outside cheat mode the
-               /// whole key goes to the Cheater, and NewChange is cleared.
+               /// whole key goes to the Cheater, and NewChange is cleared. A promotion ("-:Q",
+               /// "x:N+") is checked as the move or capture it is, and its letter names the new
+               /// piece.
                /// </summary>
                public static void RobotTurn (string key)
                {
                     Move move = game.MoveHistory.Last;
                     Moves list = game.MoveHistory;
+                    string desc = move.Description;
+                    if (desc.Length > 2 && desc[1] == ':') {
+                         PromotionPiece (desc[2].ToString ());
+                         desc = desc.Remove (1, 2);
+                    }
 
 
                     if (Cheater.cheat_mode) {
@@ -295,10 +298,10 @@ namespace Project
                          Cheater.NewChange = true;
                          if (key[0] == Convert.ToChar ("~")) {
                               key = key.Substring (1, key.Length - 1);
-                              NormalPick (Convert.ToInt16 (key), move.Description);
+                              NormalPick (Convert.ToInt16 (key), desc);
                          }
                          else {
-                              NormalPlace (Convert.ToInt16 (key), move.Description);
+                              NormalPlace (Convert.ToInt16 (key), desc);
                          }
                     }
                     else {
@@ -473,8 +476,7 @@ namespace Project
                                    else if (desc[i].ToString () == ":") {
 
                                    }
-                                   else if (desc[i].ToString () == "Q" || desc[i].ToString () == "B" || desc[i].ToString () == "K" || desc[i].ToString () == "R") {
-                                        // "K" here means Knight. See PromotionPiece.
+                                   else if (desc[i].ToString () == "Q" || desc[i].ToString () == "B" || desc[i].ToString () == "N" || desc[i].ToString () == "R") {
                                         PromotionPiece (desc[i].ToString ());
 
                                    }
@@ -689,7 +691,7 @@ namespace Project
                                    else if (desc[i].ToString () == ":") {
 
                                    }
-                                   else if (desc[i].ToString () == "Q" || desc[i].ToString () == "B" || desc[i].ToString () == "K" || desc[i].ToString () == "R") {
+                                   else if (desc[i].ToString () == "Q" || desc[i].ToString () == "B" || desc[i].ToString () == "N" || desc[i].ToString () == "R") {
                                         PromotionPiece (desc[i].ToString ());
                                    }
                                    else {
@@ -723,8 +725,8 @@ namespace Project
                }
 
                /// <summary>
-               /// Maps a promotion letter to a piece name. "K" gives Knight, not King. Any other
-               /// letter leaves PromotedName as it was.
+               /// Maps a promotion letter to a piece name. Any other letter leaves PromotedName as
+               /// it was.
                /// </summary>
                public static void PromotionPiece (string abbv)
                {
@@ -735,7 +737,7 @@ namespace Project
                          case "B":
                               PromotedName = Piece.enmName.Bishop.ToString ();
                               break;
-                         case "K":
+                         case "N":
                               PromotedName = Piece.enmName.Knight.ToString ();
                               break;
                          case "R":
@@ -841,9 +843,7 @@ namespace Project
                                    HasCastl = true;
                                    _From = CurrentMove.From.Name.ToUpper().ToString();
                                    _To = CurrentMove.To.Name.ToUpper().ToString();
-                                   // King-side castling also looks up "O-O-O" here, which gives
-                                   // type code 4.
-                                   _Type = FindIndex("O-O-O", false);
+                                   _Type = FindIndex("O-O", false);
                                    _Piece = FindIndex(CurrentMove.Piece.Abbreviation.ToString(), true);
                                    SendMove();
                                    break;
@@ -966,8 +966,8 @@ namespace Project
                               {
                                    _From = game.MoveHistory.Last.From.Name.ToUpper().ToString();
                                    _To = game.MoveHistory.Last.To.Name.ToUpper().ToString();
-                                   _Type = FindIndex(str[i].ToString(), false);
-                                   _Piece = FindIndex(game.MoveHistory.Last.Piece.Abbreviation.ToString(), true);
+                                   _Type = FindIndex(":", false);
+                                   _Piece = FindIndex(str[i + 2].ToString(), true);
                                    break;
                               }
 

@@ -463,6 +463,7 @@ namespace Project.MainMenu
             PromotionScreen.Done -= new PromotionScreen.delegatedonePromotion(PromotionScreen_Done);
             Robot.Gameover -= new Robot.GameOver(Robot_Gameover);
             LoadMain.gameover -= new LoadMain.DelegateTypeGameOver(LoadMain_gameover);
+            ChessMain.RemoveHandlers();
             base.UnLoadedContent();
         }
 

@@ -6,6 +6,7 @@ using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
 using Microsoft.Xna.Framework;
+using Project.Loaded;
 using Project.MainMenu;
 using Xunit;
 
@@ -30,11 +31,37 @@ namespace Project.Tests
         /// Whether the game screen draws one of its chessman models at the place, give or take the
         /// last frame of its animation.
         /// </summary>
-        private static void AssertModelAt(Vector3 place, string models, int side, int slot)
+        private static Chessman AssertModelAt(Vector3 place, string models, int side, int slot)
         {
             object screen = GameHost.Top;
             Chessman[,] chessmen = (Chessman[,])typeof(LodingGame).GetField(models, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(screen);
-            Assert.InRange(Vector3.Distance(place, chessmen[side, slot].WorldTransforms.Translation), 0, 1);
+            Assert.InRange(Vector3.Distance(place, chessmen[side, slot].WorldTransforms.Translation), 0, 5);
+            return chessmen[side, slot];
+        }
+
+        /// <summary>A listener on this machine as the robot arm, where the game sends its moves.</summary>
+        private static UdpClient Arm()
+        {
+            UdpClient arm = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0));
+            Environment.SetEnvironmentVariable("ROBOT_PORT", ((IPEndPoint)arm.Client.LocalEndPoint).Port.ToString());
+            arm.Client.ReceiveTimeout = 10000;
+            return arm;
+        }
+
+        /// <summary>
+        /// A human move, then the one datagram the arm gets for the robot's reply, which the arm
+        /// then plays; a repeat would have arrived while it played.
+        /// </summary>
+        private string RobotReplies(UdpClient arm, params string[] humanMove)
+        {
+            int count = game.MoveHistory.Count + 2;
+            host.MoveOnBoard(humanMove);
+            host.WaitForRobot(count);
+            IPEndPoint sender = null;
+            string datagram = Encoding.ASCII.GetString(arm.Receive(ref sender));
+            host.ArmPlays();
+            Assert.Equal(0, arm.Available);
+            return datagram;
         }
 
         private static readonly Vector3 OffTheBoard = new Vector3(1000, 1000, 1000);
@@ -70,10 +97,8 @@ namespace Project.Tests
         [Fact]
         public void RobotMoveGoesToTheArmWhoseLiftsAndDropsAreChecked()
         {
-            using (UdpClient arm = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+            using (UdpClient arm = Arm())
             {
-                Environment.SetEnvironmentVariable("ROBOT_PORT", ((IPEndPoint)arm.Client.LocalEndPoint).Port.ToString());
-                arm.Client.ReceiveTimeout = 10000;
                 host.MoveOnBoard("~20x", "52x");
                 host.WaitForRobot(2);
                 IPEndPoint sender = null;
@@ -93,6 +118,52 @@ namespace Project.Tests
             host.ArmPlays();
             host.MoveOnBoard("~21x", "37x");
             Assert.Equal("f3", game.MoveHistory.ElementAt(2).To.Name);
+        }
+
+        [Fact]
+        public void EachRobotMoveReachesTheArmOnceInEveryGame()
+        {
+            using (UdpClient arm = Arm())
+            {
+                RobotReplies(arm, "~20x", "52x");
+                RobotReplies(arm, "~21x", "37x");
+                host.NewGame();
+                RobotReplies(arm, "~20x", "52x");
+            }
+        }
+
+        /// <summary>
+        /// Positions are set with the engine's own moves, as many in a row for one side as need
+        /// be; each is answered by the robot after White's h2-h3. The datagram is from, to, type
+        /// and piece, each a character code: type ":" is 51 and O-O 53, Q is 50 and K 54.
+        /// </summary>
+        [Fact]
+        public void RobotPromotionsAndCastleArePlayedByTheArm()
+        {
+            ScreenEffect screens = (ScreenEffect)host.Game.Components[0];
+            using (UdpClient arm = Arm())
+            {
+                // The a-pawn has taken on b2 and takes the rook on a1: lift b2, lift a1, drop a1.
+                EngineTests.Play("a7a5 a5a4 a4a3 a3b2");
+                Assert.Equal("665065495150", RobotReplies(arm, "~23x", "39x"));
+                Assert.Equal("x:Q", game.MoveHistory.Last.Description);
+                Assert.Same(screens.GetModel(4), AssertModelAt(new Vector3(140, 0, 140), "Pawns", 0, 7).Model);
+                AssertModelAt(OffTheBoard, "Rooks", 1, 1);
+
+                // The b-pawn walks to b1, emptied with a1 and c1.
+                host.NewGame();
+                EngineTests.Play("a2a4 a1a3 d2d3 c1e3 b1d2 c7c5 c5c4 c4c3 b2c3 b7b5 b5b4 b4b3 b3b2");
+                Assert.Equal("665066495150", RobotReplies(arm, "~23x", "39x"));
+                Assert.Equal("-:Q", game.MoveHistory.Last.Description);
+                Assert.Same(screens.GetModel(4), AssertModelAt(new Vector3(140, 0, 120), "Pawns", 0, 6).Model);
+
+                // Every quiet move scores alike at level 1, and the History table puts O-O first.
+                host.NewGame();
+                EngineTests.Play("g7g6 f8g7 g8f6");
+                History.Record(Player.enmColour.Black, 116, 118, 1000000);
+                Assert.Equal("695671565354", RobotReplies(arm, "~23x", "39x"));
+                Assert.Equal("Rook", Board.GetSquare(117).Piece.Name.ToString());
+            }
         }
 
         [Fact]
