@@ -49,17 +49,14 @@ namespace Project.Tests
         }
 
         /// <summary>
-        /// A human move, then the one datagram the arm gets for the robot's reply, which the arm
-        /// then plays; a repeat would have arrived while it played.
+        /// A human move, the robot's reply played by the arm, and the one datagram the arm got for
+        /// it; a repeat would have arrived while the arm played.
         /// </summary>
         private string RobotReplies(UdpClient arm, params string[] humanMove)
         {
-            int count = game.MoveHistory.Count + 2;
-            host.MoveOnBoard(humanMove);
-            host.WaitForRobot(count);
+            host.HumanThenRobot(humanMove);
             IPEndPoint sender = null;
             string datagram = Encoding.ASCII.GetString(arm.Receive(ref sender));
-            host.ArmPlays();
             Assert.Equal(0, arm.Available);
             return datagram;
         }
