@@ -168,6 +168,7 @@ namespace Project
 			{
 				LoadMain.delegatetypeGame_BoardPositionChangedHandler m = 
 					new LoadMain.delegatetypeGame_BoardPositionChangedHandler(Game_BoardPositionChangedHandler);
+				m();
 			}
 		
 		
@@ -319,6 +320,9 @@ namespace Project
 						// for the case user input pick a piece and then sets it down
 							{
 							PickValue = Convert.ToInt16(value.Substring(1, value.Length - 1));
+							// A fresh lift starts a new move, so a capture lifted and put back
+							// earlier is no longer pending.
+							Iskill = false;
 							// call the method that take care of the picking
 							PickPiece(Convert.ToInt16(PickValue));
 							// A pick on square 0 is sent to the port as -1.
@@ -673,11 +677,11 @@ namespace Project
 									// Handing the turn to the robot means later input goes to
 									// Robot.RobotTurn.
 									IsWhite = false;
-									}
 												// The check and mate announcement runs on its own
 												// thread, so the voice output does not block input.
 												Thread statusThread = new Thread(new ThreadStart(GameStatus));
 										        statusThread.Start();
+									}
 					       					    }
 			
 								break;
@@ -720,10 +724,12 @@ namespace Project
 						m_squareFrom = null;
 						m_movesPossible = new Moves();
 									Descrption = null;
+									isCastel = false;
 							TimerCheck();
 						   
 						   game.MakeAMove(mv.Name, mv.Piece, mv.To);
 						   IsWhite = false;
+						   new Thread(new ThreadStart(GameStatus)).Start();
 							  }
 						}
 						

@@ -62,8 +62,9 @@ private static System.Timers.Timer HTimer=new System.Timers.Timer();
 
            timer.Enabled=true;
 
-           // Each call adds another Tick handler, so after n resets timer_Tick runs n times per
-           // tick. The result is the same, but the work grows.
+           // The handler is taken off before it is added, so timer_Tick runs once per tick however
+           // often the clock is reset.
+           timer.Tick-=new EventHandler(timer_Tick);
            timer.Tick+=new EventHandler(timer_Tick);
 
        }

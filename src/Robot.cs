@@ -650,7 +650,7 @@ namespace Project
                                    CheckStatus (desc, 5);
                                    Voice.SoundEffect (1);
                               }
-                              else if (value != 112) {
+                              else if (value != 115) {
                                    Robot.Valid = false;
                                    Cheater.NewChange = false;
                                    Cheater.cheat (Convert.ToString ("~" + From_O + "x"), true);
@@ -805,7 +805,7 @@ namespace Project
           /// Chooses a decoding by the length of the description. Lengths 5 and 6 can hold "O-O-O"
           /// with or without a suffix. Lengths 3 and 4 can hold "O-O". Castling is encoded and sent
           /// only once per Robot, because HasCastl is never cleared. Any exception, including one
-          /// from sending, is dropped silently.
+          /// from sending, is shown in a message box.
           /// </summary>
           private void DecodeString ()
           {
@@ -860,8 +860,10 @@ namespace Project
                               break;
                     }
                }
-               catch
-               { }
+               catch (Exception ex)
+               {
+                    MessageBox.Show ("The move could not be sent to the robot: " + ex.Message);
+               }
           }
 
           /// <summary>

@@ -17,14 +17,17 @@ namespace Project
         //Type for the sound's effect
         private int Messagetype;
         /// <summary>
-        /// Shared by every instance and both entry points, so a newer start replaces the thread
-        /// that StopVoice can abort.
+        /// The thread of the last sound effect.
         /// </summary>
         private static Thread ThreadPlay;
+        /// <summary>
+        /// The thread of the last spoken message, which StopVoice aborts.
+        /// </summary>
+        private static Thread ThreadVoice;
         private static bool Stop;
         /// <summary>
         /// Set by SoundEffect just before the play thread starts; types 4 and others keep the
-        /// previous effect.
+        /// previous effect, and play nothing before the first one.
         /// </summary>
         private static SoundEffect Playshot;
         #endregion
@@ -35,11 +38,12 @@ namespace Project
         }
         #endregion
         public void StopVoice() {
-            ThreadPlay.Abort();
+            if (ThreadVoice != null)
+                ThreadVoice.Abort();
         }
         public void GenralMessages(String messg) {
-            ThreadPlay = new Thread(() => PlayVoice(messg));
-            ThreadPlay.Start();
+            ThreadVoice = new Thread(() => PlayVoice(messg));
+            ThreadVoice.Start();
         }
 
         //sound effect
@@ -67,14 +71,17 @@ namespace Project
         }
         public static void PlayVoice(string x)
         {
-            SpeechSynthesizer S1 = new SpeechSynthesizer();
-            // Rate -3 slows speech below the default of 0.
-            S1.Volume = 0; S1.Rate = -3;
-            S1.Speak(x);
+            using (SpeechSynthesizer S1 = new SpeechSynthesizer())
+            {
+                // Rate -3 slows speech below the default of 0; volume 100 is the loudest.
+                S1.Volume = 100; S1.Rate = -3;
+                S1.Speak(x);
+            }
         }
         private static void PlayEffect()
         {
-            Playshot.Play();
+            if (Playshot != null)
+                Playshot.Play();
         }
     }
 }

@@ -5,7 +5,7 @@ using System.Diagnostics;
 
 namespace System.Speech.Synthesis
 {
-    public class SpeechSynthesizer
+    public class SpeechSynthesizer : IDisposable
     {
         public int Volume { get; set; } = 100;
 
@@ -26,6 +26,11 @@ namespace System.Speech.Synthesis
                 espeak.StandardError.ReadToEnd();
                 espeak.WaitForExit();
             }
+        }
+
+        /// <summary>Holds nothing between calls: each Speak's espeak-ng process ends with it.</summary>
+        public void Dispose()
+        {
         }
     }
 }

@@ -106,6 +106,7 @@ namespace Project.Loaded
             back = content.Load<Texture2D>("About");
             About = content.Load<Texture2D>("About");
             Boarder = content.Load<Texture2D>("blank");
+            blank = content.Load<Texture2D>("blank");
             Error = content.Load<Texture2D>("Errors");
             // Index order rook, queen, bishop, knight (0 to 3) matches the promotion menu order.
             PromotionPiece[0] = content.Load<Texture2D>("rook");
@@ -171,8 +172,9 @@ namespace Project.Loaded
                         otherScreenHasFocus = true;
                     }
 
+                    // A screen that is not a popup covers the screens beneath it.
                     if (!screen.IsPopup)
-                        otherScreenHasFocus = true;
+                        coverOtherScreen = true;
                 }
 
                 

@@ -576,8 +576,10 @@ namespace Project.MainMenu
             DrawErrorMessages();
             sprit.End();
             // The 3D models are drawn after the sprite batch ends, so they render on top of the
-            // background and text. The sprite batch leaves depth testing off; the models need it.
+            // background and text. The sprite batch leaves depth testing off and alpha blending on;
+            // the models need depth testing and opaque blending.
             ScreenEffect.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
+            ScreenEffect.GraphicsDevice.BlendState = BlendState.Opaque;
             DrawModel();
             base.Draw(gameTime);
         }
@@ -696,7 +698,8 @@ namespace Project.MainMenu
                     // game-over screen on the next Update.
                     if (Timers.Clock().TotalSeconds <= Difficulty.Timer_Interval.TotalSeconds&&this.GameOver!=true)
                     {
-                        sprit.DrawString(text, Timers.Clock().Minutes + ":" + Timers.Clock().Seconds, new Vector2(50, 140), Color.White);
+                        // Drawn over the red text at the same spot, so it keeps the red near the limit.
+                        sprit.DrawString(text, Timers.Clock().Minutes + ":" + Timers.Clock().Seconds, new Vector2(50, 140), Timers.Clock().TotalSeconds + 5 >= Difficulty.Timer_Interval.TotalSeconds ? Color.Red : Color.White);
                     }
                     else if (this.GameOver != true)
                     {
@@ -902,9 +905,10 @@ namespace Project.MainMenu
             {
                 if (LodingGame.Pressed == true && LodingGame.ISActive == false)
                 {
-                    ChessMain.GetInput(LodingGame.key);
-                    // Cleared right after the key is passed on, so each key is handled once.
+                    // Cleared before the key is passed on, so each key is handled once, even one
+                    // that throws.
                     LodingGame.Pressed = false;
+                    ChessMain.GetInput(LodingGame.key);
                     // Only an accepted move (CheatState and NewChange both true) updates picking
                     // and animation. CheatState false with NewChange true is the state
                     // DrawErrorMessages shows as an invalid move.
@@ -1109,8 +1113,9 @@ namespace Project.MainMenu
                                 break;
                             case Force.King:
                                 // A captured king resets the whole screen through Initialize
-                                // instead of moving a model.
+                                // instead of moving a model; the new chessmen get their models.
                                 Initialize();
+                                LoadModels();
                                 break;
                         }
                         // The destination square is emptied here; UpdateChessBoard writes the
@@ -1143,8 +1148,8 @@ namespace Project.MainMenu
                 // start, the piece is a quarter of the way there.
                 float time = (float)(gametime.TotalGameTime.TotalSeconds - TimeLost) / duration;
 
-                // Once past 1, the board is committed and the turn handed over. ForceToMove
-                // becomes null, so on this frame the switch below moves no model.
+                // Once past 1, the board is committed and the turn handed over; the switch below
+                // puts the model on its destination, and then the move's state is cleared.
                 if (time > 1)
                 {
                     // Side index 1 converts to true, which is white.
@@ -1185,9 +1190,6 @@ namespace Project.MainMenu
                     time = 1;
                     ChessManPicked = false;
                     SquarePikced = false;
-                    ForceToMove = null;
-                    CurrentPosition = Vector3.Zero;
-                    DestinationPosition = Vector3.Zero;
                     FightCase = false;
                 }
                 //Animation 
@@ -1212,6 +1214,12 @@ namespace Project.MainMenu
                     case Force.King:
                         Kings[ItoMove.Value, JtoMove.Value].WorldTransforms = Matrix.CreateTranslation(vector);
                         break;
+                }
+                if (SquarePikced == false)
+                {
+                    ForceToMove = null;
+                    CurrentPosition = Vector3.Zero;
+                    DestinationPosition = Vector3.Zero;
                 }
             }
 

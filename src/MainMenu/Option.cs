@@ -72,7 +72,17 @@ namespace Project.MainMenu
         public void SaveOptionsData(object sender, EventArgs e)
         {
             // FileMode.Create replaces any existing file, so each save rewrites all four values.
-            FileStream file = new FileStream(@"D:\Options.xml",FileMode.Create);
+            // Where the file cannot be written, the user is told and the saved options stay.
+            FileStream file;
+            try
+            {
+                file = new FileStream(@"D:\Options.xml",FileMode.Create);
+            }
+            catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
+            {
+                System.Windows.Forms.MessageBox.Show("The options could not be saved: " + ex.Message);
+                return;
+            }
             XmlWriter wr = XmlWriter.Create(file);
             wr.WriteStartDocument();
             wr.WriteStartElement("ChessPlayingRobotOptions");

@@ -28,14 +28,13 @@ namespace Project.Tests
         }
 
         /// <summary>
-        /// Whether the game screen draws one of its chessman models at the place, give or take the
-        /// last frame of its animation.
+        /// Whether the game screen draws one of its chessman models at the place.
         /// </summary>
         private static Chessman AssertModelAt(Vector3 place, string models, int side, int slot)
         {
             object screen = GameHost.Top;
             Chessman[,] chessmen = (Chessman[,])typeof(LodingGame).GetField(models, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(screen);
-            Assert.InRange(Vector3.Distance(place, chessmen[side, slot].WorldTransforms.Translation), 0, 5);
+            Assert.Equal(place, chessmen[side, slot].WorldTransforms.Translation);
             return chessmen[side, slot];
         }
 
@@ -191,6 +190,11 @@ namespace Project.Tests
             Assert.Equal("Rook", Board.GetSquare(5).Piece.Name.ToString());
             AssertModelAt(new Vector3(140, 0, 20), "Kings", 1, 0);
             AssertModelAt(new Vector3(140, 0, 40), "Rooks", 1, 0);
+            // The next move after the castle is an ordinary one: a2-a3.
+            host.WaitForRobot(8);
+            host.ArmPlays();
+            host.MoveOnBoard("~16x", "32x");
+            Assert.Equal("a3", game.MoveHistory.ElementAt(8).To.Name);
         }
 
         [Fact]
@@ -210,6 +214,11 @@ namespace Project.Tests
             Assert.Equal(Move.enmName.PawnPromotionKnight, promotion.Name);
             Assert.Equal("Knight", Board.GetSquare(112).Piece.Name.ToString());
             Assert.False(LoadMain.IsWhiteTurn);
+            // The promoting pawn's lift is over: the next lift is a move of its own.
+            host.WaitForRobot(2);
+            host.ArmPlays();
+            host.MoveOnBoard("~20x", "52x");
+            Assert.Equal("e4", game.MoveHistory.ElementAt(2).To.Name);
         }
 
         [Fact]
@@ -217,6 +226,8 @@ namespace Project.Tests
         {
             host.HumanThenRobot("~20x", "52x");
             host.HumanThenRobot("~3x", "71x");
+            // A capture lifted and put back leaves the next move free.
+            host.Board("~71x", "~101x", "71x", "101x");
             host.HumanThenRobot("~5x", "50x");
             host.MoveOnBoard("~71x", "~101x", "101x");
             Assert.Equal("x#", game.MoveHistory.Last.Description);

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using Microsoft.Xna.Framework.Graphics;
 using Project.Loaded;
@@ -34,7 +35,7 @@ namespace Project.Tests
             for (int i = 0; i < 14; i++)
                 Assert.NotEmpty(screens.GetModel(i).Meshes);
             Assert.All(new[] { screens.GetSpritFont, screens.GetFontText }, font => Assert.Contains('\u0639', font.Characters));
-            Assert.All(new Texture2D[] { screens.GetShadow, screens.GetBackGround, screens.GetBoarder, screens.ErrorTexture, screens.getpiece(3) }, Assert.NotNull);
+            Assert.All(new Texture2D[] { screens.GetShadow, screens.GetBackGround, screens.GetBoarder, screens.GetBlank, screens.ErrorTexture, screens.getpiece(3) }, Assert.NotNull);
             Assert.All(new[] { ScreenEffect.PlaceEffect, ScreenEffect.KillTick, ScreenEffect.CheckMove }, Assert.NotNull);
         }
 
@@ -47,6 +48,8 @@ namespace Project.Tests
             host.Key("Return");
             Assert.IsType<LodingGame>(GameHost.Top);
             Assert.True(LodingGame.ISActive);
+            // The game covers the menu and the background beneath it.
+            Assert.All(ScreenEffect.GetScreens().Reverse().Skip(1), screen => Assert.Equal(ScreenState.Hidden, screen.ScreenState));
         }
 
         [Fact]
@@ -75,6 +78,26 @@ namespace Project.Tests
             }
             finally
             {
+                SaveDefaultOptions();
+            }
+        }
+
+        [Fact]
+        public void OptionsThatCannotBeWrittenLeaveTheGameRunning()
+        {
+            File.Delete(@"D:\Options.xml");
+            Directory.CreateDirectory(@"D:\Options.xml");
+            try
+            {
+                host.MainMenu();
+                host.Key("Down");
+                host.Key("Return");
+                host.Key("Escape");
+                Assert.IsType<MainMenuScreen>(GameHost.Top);
+            }
+            finally
+            {
+                Directory.Delete(@"D:\Options.xml");
                 SaveDefaultOptions();
             }
         }
