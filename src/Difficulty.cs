@@ -40,7 +40,7 @@ namespace Project
 		/// <summary>
 		/// True in level mode: no clocks, and Escape pauses. False in countdown mode.
 		/// </summary>
-		public static bool UserTimer
+		public static bool LevelMode
 		{
 			get { return levelMode; }
 		}
@@ -61,12 +61,12 @@ namespace Project
 		/// <summary>
 		/// The robot's time limit in seconds.
 		/// </summary>
-		public static int Get_MaxTimer
+		public static int MaxTimer
 		{
 			get { return seconds; }
 		}
 
-		public static bool Get_LED
+		public static bool LEDOn
 		{
 			get { return ledAnswer == "Yes"; }
 		}

@@ -27,16 +27,16 @@ namespace Project
         /// </summary>
         private static List<int> PortValue = new List<int>();
 		private static bool IsWhite;
-		private static bool Iskill;
+		private static bool IsKill;
 		private static bool hasPick = false;
 
-		private static int promval;
+		private static int promotionSquare;
 		//Promotion Event 
-		public   delegate void delegatetypePromptoion();
-		public static event delegatetypePromptoion Promotion;
+		public   delegate void delegatetypePromotion();
+		public static event delegatetypePromotion Promotion;
 		
 		private bool is_Promotion;
-		private bool isCastel;
+		private bool isCastle;
 		private bool KCastle;
 		
 		
@@ -52,7 +52,7 @@ namespace Project
 		
 		private Square m_squareFrom = null;
 
-		private Possible_Movement ParallelPort = new Possible_Movement();
+		private Possible_Movement possibleMovement = new Possible_Movement();
 		private Cheating Cheater = new Cheating();
 		private Moves m_movesPossible = new Moves();
 		/// <summary>
@@ -63,8 +63,8 @@ namespace Project
 		private Square m_squareLastFrom = null;
 		private Square m_squareLastTo = null;
 		//values used to hold the cheating infortmation 
-		private string Descrption = null;
-		private int killedvalue = -1;
+		private string moveDescription = null;
+		private int killedValue = -1;
 		private bool startposition = false;
 		//Default Constructor
 		public LoadMain()
@@ -80,13 +80,13 @@ namespace Project
 			//Raise when move is made and position is changed
 			game.BoardPositionChanged += new game.delegatetypeGameEvent(Game_BoardPositionChanged);
 			//Raised when user has choose promotion name
-			PromotionScreen.Done += new PromotionScreen.delegatedonePromotion(PromotionScreen_Done);
+			PromotionScreen.Done += new PromotionScreen.delegatetypePromotionDone(PromotionScreen_Done);
 			//Import information
 			PlaceValue = -1;
             IsWhite= true;
-			Iskill = false;
+			IsKill = false;
 			is_Promotion = false;
-			isCastel = false;
+			isCastle = false;
 			KCastle = false;
 			m_Possible.Clear();
 			}	
@@ -102,22 +102,21 @@ namespace Project
 			game.PlayerBlack.ThinkingBeginning -= new Player.delegatetypePlayerEvent(Player_ThinkingBeginning);
 			Player.BlackDone -= new Player.delegatetypePlayerEvent(Player_BlackDone);
 			game.BoardPositionChanged -= new game.delegatetypeGameEvent(Game_BoardPositionChanged);
-			PromotionScreen.Done -= new PromotionScreen.delegatedonePromotion(PromotionScreen_Done);
+			PromotionScreen.Done -= new PromotionScreen.delegatetypePromotionDone(PromotionScreen_Done);
 			}
 		//Event raised from the promotion screen
 		private void PromotionScreen_Done()
 			{
 				
-				// PlacePiece stored the promotion square in get_Promotionvalue.
-				PromotionMove(get_Promotionvalue,PromotionScreen.MoveNameSelected);
+				// PlacePiece stored the promotion square in PromotionSquare.
+				PromotionMove(PromotionSquare,PromotionScreen.MoveNameSelected);
 				
 			}
 		//Event raised when engine is done thinking!
 		private void Player_BlackDone()
 			{
-				Moves m = Player.getTo;
-				Robot rbtt = new Robot();
-				rbtt.Player_BlackDone();
+				Robot robot = new Robot();
+				robot.Player_BlackDone();
 					}
 	
 		//Event raised when player is thining 
@@ -174,10 +173,6 @@ namespace Project
 		
 		private void Game_BoardPositionChangedHandler()
 			{
-				if (game.MoveHistory.Count > 0)
-					{
-						Move mv = game.MoveHistory.Last;
-					}
 				//Reset the moves information.
 				m_squareFrom = null;
 				m_movesPossible = new Moves();
@@ -223,12 +218,12 @@ namespace Project
 			set { IsWhite = value; }
 		}
 
-		public static TimeSpan getTimePick
+		public static TimeSpan PickTime
 		{
 			get { return Start; }
 			set { Start = value; }
 		}
-		public static TimeSpan getTimePlace
+		public static TimeSpan PlaceTime
 		{
 			get { return End; }
 		}
@@ -245,8 +240,8 @@ namespace Project
 		}
 		public static bool IsKilled
 		{
-			get { return Iskill; }
-			set { Iskill = value; }
+			get { return IsKill; }
+			set { IsKill = value; }
 		}
 
 		public string Piece_Name
@@ -254,7 +249,7 @@ namespace Project
 			get { return PieceName; }
 			set { PieceName = value; }
 		}
-		public List<int> Avaliable_Square
+		public List<int> AvailableSquares
 		{
 			get { return m_Possible; }
 			set { m_Possible = value; }
@@ -271,8 +266,8 @@ namespace Project
 		
 		public bool Castle
 		{
-			get { return isCastel; }
-			set { isCastel = value; }
+			get { return isCastle; }
+			set { isCastle = value; }
 		}
 
 		// This method take the input from the board and process it accordingly to determine whether 
@@ -304,17 +299,17 @@ namespace Project
 						Cheater.NewChange = true;
 						
 						//Parse the value that has come in without spaces
-						string value1 = value[0].ToString();
+						string prefix = value[0].ToString();
 						// The LED thread is only started when the lifted piece has legal moves, so
 						// it may never run.
-						Thread t = new Thread(new ThreadStart(ParallelPort.LED_Output));
+						Thread ledThread = new Thread(new ThreadStart(possibleMovement.LED_Output));
 						// The last character of the message is dropped before parsing; a leading
 						// "~" marks a lift, and its absence marks a drop.
 						value = value.Substring(0, value.Length - 1);
 
 						// A lift counts as a fresh pick only when nothing is lifted and no
 						// reachable squares are pending.
-						if (m_Possible.Count.Equals(0) & value1.Equals("~") & PickValue.Equals(-1))
+						if (m_Possible.Count.Equals(0) & prefix.Equals("~") & PickValue.Equals(-1))
 						
 
 						// for the case user input pick a piece and then sets it down
@@ -322,33 +317,33 @@ namespace Project
 							PickValue = Convert.ToInt16(value.Substring(1, value.Length - 1));
 							// A fresh lift starts a new move, so a capture lifted and put back
 							// earlier is no longer pending.
-							Iskill = false;
+							IsKill = false;
 							// call the method that take care of the picking
-							PickPiece(Convert.ToInt16(PickValue));
+							PickPiece(PickValue);
 							// A pick on square 0 is sent to the port as -1.
-							ParallelPort.Set_Picked_Piece((PickValue == 0) ? -1 : PickValue);
+							possibleMovement.Set_Picked_Piece((PickValue == 0) ? -1 : PickValue);
 							
 							// Call the method that display all the possible move by LEds
 							if (m_Possible.Count >= 1)
 								{
-								ParallelPort.Set_Stop = true;
-								ParallelPort.Set_PossibleMove = PortValue;
-								t.Start();
+								possibleMovement.IsLighting = true;
+								possibleMovement.PossibleMoves = PortValue;
+								ledThread.Start();
 								}
 
 							}
-						else if (m_Possible.Count >= 1 & value1.Equals("~"))
+						else if (m_Possible.Count >= 1 & prefix.Equals("~"))
 						// for the case user input a piece to pick after a move has been selected
 						if (Check_PlaceValue(Convert.ToInt16(value.Substring(1, value.Length - 1))))
 								{
 								// The castling description is stored from the king's move, so this
 								// second lift must be the rook.
-								if(Descrption == "O-O" || Descrption == "O-O-O")
+								if(moveDescription == "O-O" || moveDescription == "O-O-O")
 								{
 									
 									MessageBox.Show("castle");
 									PickValue = Convert.ToInt16(value.Substring(1, value.Length - 1));
-									if(Descrption.ToString() == "O-O") 
+									if(moveDescription == "O-O") 
 										Piece_Name = "WhiteKingsRook";
 									else Piece_Name = "WhiteQueensRook";
 									
@@ -356,8 +351,8 @@ namespace Project
 									
 									else
 									{
-									Iskill = true;
-									killedvalue = Convert.ToInt16(value.Substring(1, value.Length - 1));
+									IsKill = true;
+									killedValue = Convert.ToInt16(value.Substring(1, value.Length - 1));
 									
 									MessageBox.Show("Cont");
 									}
@@ -367,7 +362,7 @@ namespace Project
 								else
 								{
 								
-								if (Iskill)
+								if (IsKill)
 								{
 								Square k = Board.GetSquare(Convert.ToInt16(value.Substring(1, value.Length - 1)));
 								Piece p = k.Piece;
@@ -383,7 +378,7 @@ namespace Project
 								}
 							}
 						
-						else if (m_Possible.Count > 0 & ! value1.Equals("~"))
+						else if (m_Possible.Count > 0 & ! prefix.Equals("~"))
 						// For the case user input place a piece after a move
 							{
 							// For the case user place back the piece in the original position
@@ -391,15 +386,15 @@ namespace Project
 
 								{
 								PlaceValue = Convert.ToInt16(value);
-								releasePiece(PlaceValue);
-								ParallelPort.Set_Stop = false;
+								ReleasePiece(PlaceValue);
+								possibleMovement.IsLighting = false;
 								m_Possible.Clear();
 								PortValue.Clear();
 								PickValue = -1; PlaceValue = -1;
 								}
 							else if (Check_PlaceValue(Convert.ToInt16(value)))
 								{
-							if  (!isCastel)
+							if  (!isCastle)
 							{
 								PlaceValue = Convert.ToInt16(value);
 								PlacePiece(PlaceValue);
@@ -407,8 +402,8 @@ namespace Project
 								// After a move the placed square becomes the pick, so the next
 								// lift is compared against it.
 								PickValue = (PlaceValue == 0) ? -1 : PlaceValue;
-								ParallelPort.Piece_Placed = PlaceValue;
-								ParallelPort.Set_Stop = false;
+								possibleMovement.Piece_Placed = PlaceValue;
+								possibleMovement.IsLighting = false;
 								PortValue.Clear();
 							}
 								else
@@ -427,24 +422,24 @@ namespace Project
 									// A drop outside the reachable squares puts the piece back and
 									// reports the lift and drop squares, plus the captured square
 									// if one was lifted.
-									releasePiece(PickValue);
-									ParallelPort.Set_Stop = false;
+									ReleasePiece(PickValue);
+									possibleMovement.IsLighting = false;
 									PortValue.Clear();
-									if (!isCastel) m_Possible.Clear();
-									if (!Iskill)
+									if (!isCastle) m_Possible.Clear();
+									if (!IsKill)
 									{
-										Cheater.cheat(Convert.ToString("~" + PickValue + "x")
+										Cheater.cheat("~" + PickValue + "x"
 												   , true);
-									Cheater.cheat(Convert.ToString(value + "x")
+									Cheater.cheat(value + "x"
 												  , true);
 									}
 									else
 									{
-									Cheater.cheat(Convert.ToString("~" + PickValue + "x")
+									Cheater.cheat("~" + PickValue + "x"
 												  , true);
-									Cheater.cheat(Convert.ToString(value + "x")
+									Cheater.cheat(value + "x"
 												  , true);
-									Cheater.cheat(Convert.ToString("~" + killedvalue + "x")
+									Cheater.cheat("~" + killedValue + "x"
 												  , true);
 									}
 									Cheater.NewChange = false;
@@ -452,7 +447,7 @@ namespace Project
 
 							}
 
-						else if (m_Possible.Count <= 1 && !value1.Equals("~"))
+						else if (m_Possible.Count <= 1 && !prefix.Equals("~"))
 
 							{
 							if (!PickValue.Equals(-1))
@@ -462,16 +457,16 @@ namespace Project
 								if (PickValue.Equals(Convert.ToInt16(value)))
 									{
 									PlaceValue = Convert.ToInt16(value);
-									releasePiece(PlaceValue);
+									ReleasePiece(PlaceValue);
 									PlaceValue = -1; PickValue = -1;
 									}
 
 								else
 									{
-									releasePiece(PickValue);
-									Cheater.cheat(Convert.ToString("~" + PickValue + "x")
+									ReleasePiece(PickValue);
+									Cheater.cheat("~" + PickValue + "x"
 												  , true);
-									Cheater.cheat(Convert.ToString(value + "x")
+									Cheater.cheat(value + "x"
 												  , true);
 									Cheater.NewChange = false;
 									PlaceValue = -1; PickValue = -1;
@@ -482,10 +477,10 @@ namespace Project
 							{
 								
 								// in case not a painting in a square
-							Square sf = Board.GetSquare(Convert.ToInt16(value));
+							Square square = Board.GetSquare(Convert.ToInt16(value));
 							// A drop with nothing lifted is reported only when the square index
 							// gives no Square.
-							if (sf == null )
+							if (square == null )
 								{
 								Cheater.cheat(value + "x",true);
 								Cheater.NewChange = false;
@@ -493,7 +488,7 @@ namespace Project
 							}
 							}
 
-						else if (m_Possible.Count.Equals(1) & value1.Equals("~") & ! PickValue.Equals(-1))
+						else if (m_Possible.Count.Equals(1) & prefix.Equals("~") & ! PickValue.Equals(-1))
 						// for the case user input just a move and directly input pick a piece
 						// that the error in the cheating mode
 							{
@@ -523,25 +518,25 @@ namespace Project
 			{
 				// For a normal move the pick square also counts as valid; during a capture only
 				// the lifted victim's square counts.
-				bool atom = false;
+				bool isValid = false;
 				
 				foreach (int item in m_Possible)
 				{
-				if (!isCastel)
+				if (!isCastle)
 					{
-                        if (!Iskill)
+                        if (!IsKill)
                         {
                             if (item == id | PickValue == id)
                             {
-                                atom = true;
+                                isValid = true;
                                 break;
                             }
                         }
                         else
                         {
-                            if (id == Convert.ToInt16(killedvalue))
+                            if (id == killedValue)
                             {
-                                atom = true;
+                                isValid = true;
                                 break;
                             }
 
@@ -549,23 +544,23 @@ namespace Project
 					}
 					else
 					{
-					if (Descrption.ToString() == "O-O")
+					if (moveDescription == "O-O")
 					{
 					// For king-side castling only squares 5 and 7 are accepted, and for queen-side
 					// only 3 and 0 (rank 0, rank*16+file).
 					if ( id == 5 || id == 7)
 						{
-						atom = true;
+						isValid = true;
 						break;
 						}
 					
 					
 					}
-					else if (Descrption.ToString() == "O-O-O")
+					else if (moveDescription == "O-O-O")
 					{
 					if ( id == 3 || id == 0)
 						{
-						atom = true;
+						isValid = true;
 						break;
 						}
 					
@@ -575,7 +570,7 @@ namespace Project
 					}
 				}
 
-				return atom;
+				return isValid;
 			}
 
 		// create  a list of possible move and filter it into the original 
@@ -595,7 +590,7 @@ namespace Project
 				// = 19.
 				PortValue.Add((PickValue/16)*8 + PickValue%16);
 				// With LED hints off, only the pick square is lit.
-				if(! Difficulty.Get_LED)
+				if(! Difficulty.LEDOn)
 				{
 				PortValue.Clear();
 				PortValue.Add((PickValue/16)*8 + PickValue%16);
@@ -615,7 +610,7 @@ namespace Project
 				// suspended instead.
 				if (game.PlayerToPlay.IsThinking && ! game.PlayerToPlay.IsPondering) return;
 			game.SuspendPondering();
-				Square SquareToPlace = Board.GetSquare(Convert.ToInt16(address));
+				Square SquareToPlace = Board.GetSquare(address);
 				Piece PieceToPlay = SquareToPlace.Piece;
 				// A drop is only taken as a move when the target square is empty or holds an enemy
 				// piece.
@@ -629,7 +624,7 @@ namespace Project
 						// one raises Promotion, and PromotionMove makes the real move later.
 						foreach( Move mv in m_movesPossible)
 							{
-								if ((object) mv.To == SquareToPlace)
+								if (mv.To == SquareToPlace)
 									{
 										if (!IsDrop)
 											{
@@ -642,9 +637,9 @@ namespace Project
 												//if it is a promotion event 
 												IsDrop = true;
 												PromotionCheck = true;
-												get_Promotionvalue = address;
+												PromotionSquare = address;
 												Piece_Name = null;
-												Descrption = mv.Description.ToString();
+												moveDescription = mv.Description;
 												
 												Promotion();
 												
@@ -658,12 +653,12 @@ namespace Project
 											{
 											Piece_Name = null;
 											//checking for castling
-											if(mv.Description.ToString() == "O-O" || mv.Description.ToString() == "O-O-O")
+											if(mv.Description == "O-O" || mv.Description == "O-O-O")
 											{
 											// Castling waits for the rook to move as well, so the
 											// move is not made here.
-											isCastel = true;
-											Descrption = mv.Description.ToString();
+											isCastle = true;
+											moveDescription = mv.Description;
 											}
 											else 
 											{
@@ -672,7 +667,7 @@ namespace Project
 											Piece_Name = null;
 						   game.MakeAMove(mv.Name,mv.Piece,mv.To);
 						   TimerCheck();
-						   Descrption = mv.Description.ToString();
+						   moveDescription = mv.Description;
 						   m_Possible.Clear();
 									// Handing the turn to the robot means later input goes to
 									// Robot.RobotTurn.
@@ -687,7 +682,6 @@ namespace Project
 								break;
 						    	}
 							}
-							UDP obj = new UDP();
 					}
 			
 			else
@@ -704,27 +698,27 @@ namespace Project
 		//whole process again but on a different value
 		public void CastleMove()
 			{
-				if (Descrption == "O-O" || Descrption == "O-O-O")
-				if ( isCastel)
+				if (moveDescription == "O-O" || moveDescription == "O-O-O")
+				if ( isCastle)
 				{
 				// The king's target square is 6 for O-O and 2 for O-O-O, in rank 0.
 				Square SquareToPlace =  Board.GetSquare(6);
-				if (Descrption == "O-O-O")SquareToPlace = Board.GetSquare(2);
+				if (moveDescription == "O-O-O")SquareToPlace = Board.GetSquare(2);
 				Piece PieceToPlay = SquareToPlace.Piece;
 			
 			
 				 foreach( Move mv in m_movesPossible)
 					{
 								
-							if ((object) mv.To == SquareToPlace)
+							if (mv.To == SquareToPlace)
 							
 							{
 							Piece_Name = null;
 							SquareToPlace = null;
 						m_squareFrom = null;
 						m_movesPossible = new Moves();
-									Descrption = null;
-									isCastel = false;
+									moveDescription = null;
+									isCastle = false;
 							TimerCheck();
 						   
 						   game.MakeAMove(mv.Name, mv.Piece, mv.To);
@@ -738,16 +732,16 @@ namespace Project
 			}
 			
 			// Call for the promotion piece after a user specifying for which kind of promotionis happen
-		public void PromotionMove(int add,Move.enmName Name)
+		public void PromotionMove(int address,Move.enmName Name)
 			{
-				Square SquareToPlace = Board.GetSquare(add);
+				Square SquareToPlace = Board.GetSquare(address);
 			
 			
 				
 				 foreach( Move mv in m_movesPossible)
 					{
 								
-							if ((object) mv.To == SquareToPlace)
+							if (mv.To == SquareToPlace)
 							
 							if (mv.Name ==Name)
 							
@@ -769,7 +763,6 @@ namespace Project
 				if (game.PlayerToPlay.IsThinking && ! game.PlayerToPlay.IsPondering) return;
 			game.SuspendPondering();
 			hasPick = true;
-			int ID = PieceID;
 			
 
 
@@ -777,7 +770,7 @@ namespace Project
 						if (m_squareFrom == null)
 
 							{
-						Square SquareFrom = Board.GetSquare(ID);
+						Square SquareFrom = Board.GetSquare(PieceID);
 								Piece PieceToDrag = SquareFrom.Piece;
 								// Only the side to move may lift a piece; lifting a black piece is
 								// reported without taking the pick state.
@@ -787,7 +780,7 @@ namespace Project
 										m_movesPossible = new Moves();
 										PieceToDrag.GenerateLegalMoves(m_movesPossible);
 										//get the PieceName(type of piece ) )
-										Piece_Name = PieceToDrag.MID.ToString();
+										Piece_Name = PieceToDrag.MID;
 										//Render the possible list
 										RenderPossible();
 						
@@ -799,7 +792,7 @@ namespace Project
 									{
 									m_squareFrom = null;
 									m_movesPossible = new Moves();
-						Cheater.cheat("~"+ Convert.ToString(PieceID) + "x",false);
+						Cheater.cheat("~" + PieceID + "x",false);
 						Cheater.NewChange = false;
 									}
 									
@@ -812,7 +805,7 @@ namespace Project
 						// A lift from an empty square is reported and the pick is cleared.
 						startposition = true;
 						
-						Cheater.cheat("~"+ Convert.ToString(PieceID) + "x",true);
+						Cheater.cheat("~" + PieceID + "x",true);
 						Cheater.NewChange = false;
 						PickValue = -1;
 						}
@@ -823,16 +816,16 @@ namespace Project
 
 		// unlocking the position  when user want to 
 		//place back the tile
-		public void releasePiece(int add)
+		public void ReleasePiece(int address)
 			{
 				if (game.PlayerToPlay.IsThinking && ! game.PlayerToPlay.IsPondering) return;
 				game.SuspendPondering();
-				Square SquareToDrop = Board.GetSquare(add);
+				Square SquareToDrop = Board.GetSquare(address);
 				Piece PieceToDrop = SquareToDrop.Piece;
 			
 				// The lifted move is cancelled only when the piece on this square is the same
 				// object that was picked.
-				if (PieceToDrop != null && m_squareFrom != null && (object) PieceToDrop == (object) m_squareFrom.Piece)
+				if (PieceToDrop != null && m_squareFrom != null && PieceToDrop == m_squareFrom.Piece)
 				{
 				m_squareFrom = null;
 				m_movesPossible = new Moves();
@@ -877,7 +870,7 @@ namespace Project
 
 
 
-		public static bool Ispicl
+		public static bool HasPick
 			{
 				get { return hasPick; }
 			}
@@ -886,16 +879,16 @@ namespace Project
 		public void  TimerCheck()
 			{
 				// The turn timer is restarted only when the user timer option is off.
-				if(! Difficulty.UserTimer)
+				if(! Difficulty.LevelMode)
 					{
 					Timers.Stop();	
-					Timers.IsBeging = true;
+					Timers.IsBeginning = true;
 					}
 			}
-		public static int get_Promotionvalue
+		public static int PromotionSquare
 			{
-				get { return promval;}
-				set { promval = value;}
+				get { return promotionSquare;}
+				set { promotionSquare = value;}
 			}
 		}
 		

@@ -30,7 +30,7 @@ private static System.Timers.Timer HTimer=new System.Timers.Timer();
 
      //表示结束计时的时间
 
-       private static TimeSpan EndTime;
+       private static TimeSpan Elapsed;
 
         
 
@@ -44,13 +44,13 @@ private static System.Timers.Timer HTimer=new System.Timers.Timer();
 
        //以Now为基准。
 
-       public static void RestTimer()
+       public static void ResetTimer()
 
        {
 
            Start=new DateTime();
 
-           EndTime = new TimeSpan(0, 0, 0);
+           Elapsed = new TimeSpan(0, 0, 0);
 
          
 
@@ -77,7 +77,7 @@ private static System.Timers.Timer HTimer=new System.Timers.Timer();
 
             //计算当前时间与 Start 的差。
 
-          EndTime = System.DateTime.Now.Subtract(Start);
+          Elapsed = System.DateTime.Now.Subtract(Start);
 
        
          
@@ -90,8 +90,8 @@ private static System.Timers.Timer HTimer=new System.Timers.Timer();
 
        {
 
-               // Stopping freezes EndTime at its last tick value. Start is not cleared, so only
-               // RestTimer begins a new count.
+               // Stopping freezes Elapsed at its last tick value. Start is not cleared, so only
+               // ResetTimer begins a new count.
                timer.Enabled = false;
 
                begin = false;
@@ -100,7 +100,7 @@ private static System.Timers.Timer HTimer=new System.Timers.Timer();
 
       //一个bool值，表示游戏是否开始。
 
-       public static bool IsBeging
+       public static bool IsBeginning
 
        {
 
@@ -116,7 +116,7 @@ private static System.Timers.Timer HTimer=new System.Timers.Timer();
 
        {
 
-           return EndTime;
+           return Elapsed;
 
        }
 

@@ -12,7 +12,7 @@ namespace Project
           // Variables
           private int Placed_Piece;
           private int Picked_Piece;
-          private bool Stop = true;
+          private bool lighting = true;
 
           // Collections
           private List<int> Possible_value = new List<int>();
@@ -41,7 +41,7 @@ namespace Project
                     Placed_Piece = (value / 16) * 8 + value % 16;
                }
           }
-          public List<int> Set_PossibleMove
+          public List<int> PossibleMoves
           {
                get
                {
@@ -53,22 +53,22 @@ namespace Project
 
                }
           }
-          public bool Set_Stop
+          public bool IsLighting
           {
                get
                {
-                    return Stop;
+                    return lighting;
                }
                set
                {
-                    Stop = value;
+                    lighting = value;
                }
           }
 
           // MEthods
           public int Check_status ()
           {
-               // Returns 0 and clears Stop when the piece lands on a listed square, goes back to
+               // Returns 0 and clears lighting when the piece lands on a listed square, goes back to
                // where it was picked, or the lights are switched off. Otherwise it returns 1. An
                // empty list always returns 1.
                int result = 1;
@@ -79,13 +79,13 @@ namespace Project
                {
                     if (value == Placed_Piece || Picked_Piece == Placed_Piece)
                     {
-                         Set_Stop = false;
+                         IsLighting = false;
                          result = 0;
                          break;
                     }
-                    if (!Difficulty.Get_LED)
+                    if (!Difficulty.LEDOn)
                     {
-                         Set_Stop = false;
+                         IsLighting = false;
                          result = 0;
                          break;
                     }
@@ -103,17 +103,17 @@ namespace Project
           }
      
           /// <summary>
-          /// Cycles the possible squares onto port 888 until Stop is cleared. It blocks the calling
+          /// Cycles the possible squares onto port 888 until lighting is cleared. It blocks the calling
           /// thread the whole time, and spins without output when the list is empty.
           /// </summary>
           public void LED_Output ()
           {
-               while (Set_Stop)
+               while (IsLighting)
                {
                     foreach(int value in Possible_value)
                     {
                          ParallelPort.Output (888, value);
-                         if(!Set_Stop)
+                         if(!IsLighting)
                               break;
                     }
                }

@@ -22,18 +22,18 @@ namespace Project
         /// <summary>
         ///  This Delegate For Promotion Done Information
         /// </summary>
-        public delegate void delegatedonePromotion();
+        public delegate void delegatetypePromotionDone();
         /// <summary>
         /// Event Queen, Bishop, Knight, Rook
         /// </summary>
-        public static event delegatedonePromotion Done;
+        public static event delegatetypePromotionDone Done;
         /// <summary>
         /// Static, so the choice outlives this popup and can be read through MoveNameSelected after
         /// it exits. IsPromotion reads and writes this shared flag.
         /// </summary>
-        private static bool Promdone = false;
+        private static bool promotionDone = false;
         private static Move.enmName m_MoveNameSelected = Move.enmName.NullMove;
-        private int SelectPiece=0;
+        private int selectedPiece=0;
 
 
         #region Constructor
@@ -45,19 +45,18 @@ namespace Project
         {
             IsPopup = true;
             // Raised while the popup is open and lowered by every selection handler.
-            LodingGame.ISActive = true;
-            Voice vc = new Voice();
-            MenueText rokh = new MenueText("Rook");
+            LodingGame.IsActive = true;
+            MenueText rook = new MenueText("Rook");
             MenueText queen = new MenueText("Queen");
             MenueText bishop = new MenueText("Bishop");
             MenueText knight = new MenueText("Knight");
-            rokh.Selected += new EventHandler<EventArgs>(Rook_Selected);
+            rook.Selected += new EventHandler<EventArgs>(Rook_Selected);
             queen.Selected += new EventHandler<EventArgs>(Queen_Selected);
             bishop.Selected += new EventHandler<EventArgs>(Bishop_Selected);
             knight.Selected += new EventHandler<EventArgs>(Knight_Selected);
             
-            // Menu order matches the texture indices 0 to 3 from getpiece.
-            MenuTexts.Add(rokh);
+            // Menu order matches the texture indices 0 to 3 from GetPiece.
+            MenuTexts.Add(rook);
             MenuTexts.Add(queen);
             MenuTexts.Add(bishop);
             MenuTexts.Add(knight);
@@ -69,11 +68,11 @@ namespace Project
 
         private void Knight_Selected(object sender, EventArgs e)
         {
-            // SelectPiece values 1 to 4 follow the menu order.
-            SelectPiece = 4;
+            // selectedPiece values 1 to 4 follow the menu order.
+            selectedPiece = 4;
             m_MoveNameSelected = Move.enmName.PawnPromotionKnight;
-            LodingGame.ISActive = false;
-            Promdone = true;
+            LodingGame.IsActive = false;
+            promotionDone = true;
             ExitScreen();
             // Done is called without a null check, so a handler must be subscribed before a piece
             // is picked. The selection and flag are already set when handlers run.
@@ -82,11 +81,11 @@ namespace Project
 
         private void Bishop_Selected(object sender, EventArgs e)
         {
-            SelectPiece = 3;
+            selectedPiece = 3;
             m_MoveNameSelected = Move.enmName.PawnPromotionBishop;
-            Promdone = true;
+            promotionDone = true;
             Done();
-            LodingGame.ISActive = false;
+            LodingGame.IsActive = false;
             ExitScreen();
 
 
@@ -94,20 +93,20 @@ namespace Project
 
         private void Queen_Selected(object sender, EventArgs e)
         {
-            SelectPiece = 2;
+            selectedPiece = 2;
             m_MoveNameSelected = Move.enmName.PawnPromotionQueen;
-            Promdone = true;
+            promotionDone = true;
             Done();
-            LodingGame.ISActive = false;
+            LodingGame.IsActive = false;
             ExitScreen(); }
 
         private void Rook_Selected(object sender, EventArgs e)
         {
-            SelectPiece = 1;
+            selectedPiece = 1;
             m_MoveNameSelected = Move.enmName.PawnPromotionRook;
-            Promdone = true;
+            promotionDone = true;
             Done();
-            LodingGame.ISActive = false;
+            LodingGame.IsActive = false;
             ExitScreen();
              
         }
@@ -122,8 +121,8 @@ namespace Project
         }
         public bool IsPromotion
         {
-            get { return Promdone; }
-            set { Promdone = value; }
+            get { return promotionDone; }
+            set { promotionDone = value; }
         }
 
         #endregion
@@ -132,25 +131,25 @@ namespace Project
         {
            // Dims the underlying screens before drawing the popup.
            ScreenEffect.ScreenFocus();
-            SpriteBatch SpritBatch = ScreenEffect.GetSpritBatch;
+            SpriteBatch spriteBatch = ScreenEffect.GetSpriteBatch;
             SpriteFont Font = ScreenEffect.GetFontText;
             Texture2D[] pieces = new Texture2D[4];
             Viewport viewport = ScreenEffect.GraphicsDevice.Viewport;
 
             for (int i = 0; i < pieces.Length; i++)
             {
-                pieces[i] = ScreenEffect.getpiece(i);
+                pieces[i] = ScreenEffect.GetPiece(i);
                 // Icons are stacked 80 pixels apart starting 80 above a third of the height; at
                 // height 600 they sit at y = 120, 200, 280 and 360.
                 Rectangle range = new Rectangle(viewport.Width / 4 - 20,
                 viewport.Height / 3+i*80 -80, 60,
                 80);
-                SpritBatch.Begin();
-                SpritBatch.Draw(pieces[i], range, Color.White);
+                spriteBatch.Begin();
+                spriteBatch.Draw(pieces[i], range, Color.White);
                 if(i==0)
-                SpritBatch.DrawString(Font,Strings.Promomtions,new Vector2(viewport.X+40, viewport.Width / 2+50), Color.White);
-                SpritBatch.DrawString(Font, Strings.PromotionMsg, new Vector2(viewport.X + 40, viewport.Y + 120), Color.White);
-                SpritBatch.End();
+                spriteBatch.DrawString(Font,Strings.Promomtions,new Vector2(viewport.X+40, viewport.Width / 2+50), Color.White);
+                spriteBatch.DrawString(Font, Strings.PromotionMsg, new Vector2(viewport.X + 40, viewport.Y + 120), Color.White);
+                spriteBatch.End();
             }
             base.Draw(gameTime);
         }

@@ -34,7 +34,7 @@ namespace Project
                /// Attrituets of Robot
                private int from;
                private int to;
-               private string picename;
+               private string pieceName;
                private string move;
 
                /// Our Static variables
@@ -43,9 +43,9 @@ namespace Project
                private static int From_O;
                private static int To_O;
                private static bool Valid;
-               private static bool iskill;
+               private static bool isKill;
                private static string PieceName;
-               private static string movetype;
+               private static string moveType;
                private static TimeSpan Start;
                private static TimeSpan End;
 
@@ -57,15 +57,15 @@ namespace Project
                // Robot Promiton
                private static bool Promoted;
                private static string PromotedName;
-               private static bool HasPromted;
+               private static bool HasPromoted;
 
                // Robot Casling
-               private bool HasCastl;
+               private bool HasCastled;
 
 
               #region Decoding attributes
                    // tedious list of pieces that could be used to find 
-                   List<string> Pieces = new List<string>()
+                   List<string> PieceLetters = new List<string>()
                    {
                         "P", "Q", "R", "N", "B", "K"
                    };
@@ -78,7 +78,7 @@ namespace Project
                    };
                
                    /// <summary>
-                   /// These are set by Checktype or DecodeString and then turned into character
+                   /// These are set by CheckType or DecodeString and then turned into character
                    /// codes before sending. FindIndex returns null for an unknown symbol, so _Type
                    /// or _Piece can be null here.
                    /// </summary>
@@ -89,7 +89,7 @@ namespace Project
                    static Voice voice = new Voice();
 
                    // Promoted pieces that have been promtes , to not re-catch them 
-                   static List<string> PiecePromoted;
+                   static List<string> PromotedPieces;
           #endregion
 
           #endregion
@@ -105,7 +105,7 @@ namespace Project
                     From_O = -1;
 
                     Valid = false;
-                    iskill = false;
+                    isKill = false;
 
 
                     CheckMate = false;
@@ -114,9 +114,9 @@ namespace Project
                     Promoted = false;
 
                     PieceName = "";
-                    movetype = "";
+                    moveType = "";
                /// Robot attributes
-                    picename = "";
+                    pieceName = "";
                     move = "";
                     from = -1;
                     to = -1;
@@ -125,8 +125,8 @@ namespace Project
                     From = -1;
                     To = -1;
 
-                    HasPromted = false;
-                    HasCastl   = false;
+                    HasPromoted = false;
+                    HasCastled   = false;
 
                     NamePiece = null;
                     _From = null;
@@ -134,7 +134,7 @@ namespace Project
                     _Type = null;
                     _Piece = null;
 
-                    PiecePromoted = new List<string>();
+                    PromotedPieces = new List<string>();
                }
                /// <summary>
                /// LoadMain calls this on a new Robot after the engine finishes Black's move. It
@@ -148,7 +148,7 @@ namespace Project
 
           #region Methods
 
-          public int get_FromO 
+          public int OtherFromSquare 
           { 
                get
                {
@@ -156,7 +156,7 @@ namespace Project
                }
                
           }
-          public int get_ToO
+          public int OtherToSquare
           {
                get
                {
@@ -165,7 +165,7 @@ namespace Project
                
           }
 
-          public int get_From
+          public int FromSquare
           {
                get
                {
@@ -174,7 +174,7 @@ namespace Project
                
           }
 
-          public int get_To
+          public int ToSquare
           {
                get
                {
@@ -183,7 +183,7 @@ namespace Project
                
           }
 
-          public bool get_Valid
+          public bool IsValid
           {
                get
                {
@@ -192,7 +192,7 @@ namespace Project
                
           }
 
-          public string get_Piece
+          public string MovedPiece
           {
                get
                {
@@ -201,11 +201,11 @@ namespace Project
                
           }
 
-          public string get_TypeMove
+          public string MoveType
           {
                get
                {
-                    return movetype;
+                    return moveType;
                }
                
           }
@@ -241,12 +241,12 @@ namespace Project
           {
                get
                {
-                    return iskill;
+                    return isKill;
                }
 
                set
                {
-                    iskill = value;
+                    isKill = value;
                }
           }
 
@@ -285,7 +285,6 @@ namespace Project
                public static void RobotTurn (string key)
                {
                     Move move = game.MoveHistory.Last;
-                    Moves list = game.MoveHistory;
                     string desc = move.Description;
                     if (desc.Length > 2 && desc[1] == ':') {
                          PromotionPiece (desc[2].ToString ());
@@ -296,7 +295,7 @@ namespace Project
                     if (Cheater.cheat_mode) {
                          key = key.Substring (0, key.Length - 1);
                          Cheater.NewChange = true;
-                         if (key[0] == Convert.ToChar ("~")) {
+                         if (key[0] == '~') {
                               key = key.Substring (1, key.Length - 1);
                               NormalPick (Convert.ToInt16 (key), desc);
                          }
@@ -305,7 +304,7 @@ namespace Project
                          }
                     }
                     else {
-                         Cheater.cheat (Convert.ToString (key), true);
+                         Cheater.cheat (key, true);
                          Cheater.NewChange = false;
                     }
                }
@@ -329,12 +328,12 @@ namespace Project
                               if (value == move.From.Ordinal) {
                                    From = value;
                                    Robot.Valid = true;
-                                   PieceName = move.Piece.MID.ToString ();
+                                   PieceName = move.Piece.MID;
                               }
                               else {
                                    Robot.Valid = false;
                                    Cheater.NewChange = false;
-                                   Cheater.cheat (Convert.ToString ("~" + value + "x"), false);
+                                   Cheater.cheat ("~" + value + "x", false);
                               }
                               break;
                          case "-:" :
@@ -344,14 +343,14 @@ namespace Project
                               if (value != move.From.Ordinal) {
                                    Robot.Valid = false;
                                    Cheater.NewChange = false;
-                                   Cheater.cheat (Convert.ToString ("~" + value + "x"), true);
+                                   Cheater.cheat ("~" + value + "x", true);
                               }
                               else {
                                    From = value;
                                    Robot.Valid = true;
                                    // For a promotion, PieceName holds the captured piece's MID,
                                    // not the moving piece's MID.
-                                   PieceName = move.pieceCaptured.MID.ToString ();
+                                   PieceName = move.PieceCaptured.MID;
                               }
 
                               break;
@@ -364,7 +363,7 @@ namespace Project
                               // the to square is recorded in From. Lifting the mover is recorded
                               // in From_O.
                               if (value != move.From.Ordinal && value != move.To.Ordinal) {
-                                   Cheater.cheat (Convert.ToString ("~" + value + "x"), true);
+                                   Cheater.cheat ("~" + value + "x", true);
                                    Robot.Valid = false;
                                    Cheater.NewChange = false;
                               }
@@ -377,7 +376,7 @@ namespace Project
                                    else From_O = value;
 
                                    Robot.Valid = true;
-                                   PieceName = move.Piece.MID.ToString ();
+                                   PieceName = move.Piece.MID;
                               }
                               break;
                          case "O-O" :
@@ -396,18 +395,18 @@ namespace Project
                                    else if (value != 119) {
                                         From_O = value;
                                         Robot.Valid = false;
-                                        Cheater.cheat (Convert.ToString ("~" + value + "x"), true);
+                                        Cheater.cheat ("~" + value + "x", true);
                                    }
                                    else if (value != move.From.Ordinal) {
                                         From = value;
                                         Robot.Valid = false;
-                                        Cheater.cheat (Convert.ToString ("~" + value + "x"), true);
+                                        Cheater.cheat ("~" + value + "x", true);
                                    }
                               }
                               else {
                                    From = value;
                                    Robot.Valid = true;
-                                   PieceName = move.Piece.MID.ToString ();
+                                   PieceName = move.Piece.MID;
                               }
                               break;
                          case "O-O-O" :
@@ -429,18 +428,18 @@ namespace Project
                                    else if (value != 112) {
                                         From_O = value;
                                         Robot.Valid = false;
-                                        Cheater.cheat (Convert.ToString ("~" + value + "x"), true);
+                                        Cheater.cheat ("~" + value + "x", true);
                                    }
                                    else if (value != move.From.Ordinal) {
                                         From = value;
                                         Robot.Valid = false;
-                                        Cheater.cheat (Convert.ToString ("~" + value + "x"), true);
+                                        Cheater.cheat ("~" + value + "x", true);
                                    }
                               }
                               else {
                                    From = value;
                                    Robot.Valid = true;
-                                   PieceName = move.Piece.MID.ToString ();
+                                   PieceName = move.Piece.MID;
                               }
                               break;
                          // Handles longer descriptions one character at a time. The loop stops
@@ -454,23 +453,23 @@ namespace Project
                                                   From = value;
                                              }
                                              Robot.Valid = true;
-                                             PieceName = move.Piece.MID.ToString ();
+                                             PieceName = move.Piece.MID;
                                         }
                                    }
                                    else if (desc[i].ToString () == "+") {
-                                        voice.GenralMessages ("Check");
+                                        voice.GeneralMessages ("Check");
                                         Check = true;
                                    }
                                    else if (desc[i].ToString () == "#") {
                                         CheckMate = true;
-                                        voice.GenralMessages ("Sorry Game over, you are in Check Mate");
+                                        voice.GeneralMessages ("Sorry Game over, you are in Check Mate");
                                         // Gameover has no null guard, so a handler must be
                                         // subscribed before a mate or stalemate is reached.
                                         Gameover ();
                                    }
                                    else if (desc[i].ToString () == "S") {
                                         StaleMate = true;
-                                        voice.GenralMessages ("Game drwan, you are in Stale mate");
+                                        voice.GeneralMessages ("Game drwan, you are in Stale mate");
                                         Gameover ();
                                    }
                                    else if (desc[i].ToString () == ":") {
@@ -481,7 +480,7 @@ namespace Project
 
                                    }
                                    else {
-                                        Cheater.cheat (Convert.ToString ("~" + value + "x"), true);
+                                        Cheater.cheat ("~" + value + "x", true);
                                         Robot.Valid = false;
                                         Cheater.NewChange = false;
                                    }
@@ -510,7 +509,7 @@ namespace Project
                                    To = value;
                                    Robot.Valid = true;
                                    PieceName = null;
-                                   movetype = desc[0].ToString ();
+                                   moveType = desc[0].ToString ();
                                    LoadMain.IsWhiteTurn = true;
                                    // An index of 1 reads the suffix right after "-". For example,
                                    // "-+" gives '+'. For a plain "-" the index is out of range,
@@ -525,14 +524,14 @@ namespace Project
                                    // has no board square.
                                    if (From != -1) {
                                         Robot.Valid = false;
-                                        Cheater.cheat (Convert.ToString ("~" + From + "x"), true);
-                                        Cheater.cheat (Convert.ToString (value + "x"), true);
+                                        Cheater.cheat ("~" + From + "x", true);
+                                        Cheater.cheat (value + "x", true);
                                         Cheater.NewChange = false;
                                    }
                                    else {
                                         if (CheckSquare (value)) {
                                              Robot.Valid = false;
-                                             Cheater.cheat (Convert.ToString (value + "x"), true);
+                                             Cheater.cheat (value + "x", true);
                                              Cheater.NewChange = false;
                                         }
                                    }
@@ -548,7 +547,7 @@ namespace Project
                                    To = value;
                                    Robot.Valid = true;
                                    PieceName = null;
-                                   movetype = desc[0].ToString ();
+                                   moveType = desc[0].ToString ();
                                    LoadMain.IsWhiteTurn = true;
                                    // An index of 2 reads the character after "-:". For example,
                                    // "-:#" gives '#'.
@@ -558,8 +557,8 @@ namespace Project
                               else {
                                    Robot.Valid = false;
                                    Cheater.NewChange = false;
-                                   Cheater.cheat (Convert.ToString ("~" + From + "x"), true);
-                                   Cheater.cheat (Convert.ToString (value + "x"), true);
+                                   Cheater.cheat ("~" + From + "x", true);
+                                   Cheater.cheat (value + "x", true);
                                    From = -1;
                                    To = -1;
                               }
@@ -574,18 +573,18 @@ namespace Project
                               if ((value == move.To.Ordinal && From == move.From.Ordinal) || (From == move.To.Ordinal)) {
                                    To = value;
                                    Robot.Valid = true;
-                                   iskill = true;
+                                   isKill = true;
                                    PieceName = null;
-                                   movetype = desc[0].ToString ();
+                                   moveType = desc[0].ToString ();
                                    LoadMain.IsWhiteTurn = true;
                                    MessageBox.Show ("Kill Done");
                                    CheckStatus (desc, 1);
                                    Voice.SoundEffect (2);
                               }
                               else {
-                                   Cheater.cheat (Convert.ToString ("~" + From + "x"), true);
-                                   Cheater.cheat (Convert.ToString ("~" + From_O + "x"), true);
-                                   Cheater.cheat (Convert.ToString (value + "x"), true);
+                                   Cheater.cheat ("~" + From + "x", true);
+                                   Cheater.cheat ("~" + From_O + "x", true);
+                                   Cheater.cheat (value + "x", true);
                                    Robot.Valid = false;
                                    Cheater.NewChange = false;
                                    From = -1;
@@ -610,7 +609,7 @@ namespace Project
                                    Robot.Valid = true;
                                    To_O = 117;
                                    PieceName = null;
-                                   movetype = "O-O";
+                                   moveType = "O-O";
                                    LoadMain.IsWhiteTurn = true;
                                    CheckStatus (desc, 3);
                                    Voice.SoundEffect (1);
@@ -618,15 +617,15 @@ namespace Project
                               else if (value != 117) {
                                    Robot.Valid = false;
                                    Cheater.NewChange = false;
-                                   Cheater.cheat (Convert.ToString ("~" + From_O + "x"), true);
-                                   Cheater.cheat (Convert.ToString (value + "x"), true);
+                                   Cheater.cheat ("~" + From_O + "x", true);
+                                   Cheater.cheat (value + "x", true);
                                    From_O = -1;
                               }
                               else if (value != To) {
                                    Robot.Valid = false;
                                    Cheater.NewChange = false;
-                                   Cheater.cheat (Convert.ToString ("~" + From + "x"), true);
-                                   Cheater.cheat (Convert.ToString (value + "x"), true);
+                                   Cheater.cheat ("~" + From + "x", true);
+                                   Cheater.cheat (value + "x", true);
                                    To = From = -1;
                               }
                               break;
@@ -644,7 +643,7 @@ namespace Project
                               else if (value == 115 && (move.To.Ordinal == To && move.From.Ordinal == From && From_O == 112)) {
                                    Robot.Valid = true;
                                    PieceName = null;
-                                   movetype = "O-O-O";
+                                   moveType = "O-O-O";
                                    To_O = 115;
                                    LoadMain.IsWhiteTurn = true;
                                    CheckStatus (desc, 5);
@@ -653,15 +652,15 @@ namespace Project
                               else if (value != 115) {
                                    Robot.Valid = false;
                                    Cheater.NewChange = false;
-                                   Cheater.cheat (Convert.ToString ("~" + From_O + "x"), true);
-                                   Cheater.cheat (Convert.ToString (value + "x"), true);
+                                   Cheater.cheat ("~" + From_O + "x", true);
+                                   Cheater.cheat (value + "x", true);
                                    From_O = To_O = -1;
                               }
                               else if (value != move.To.Ordinal) {
                                    Robot.Valid = false;
                                    Cheater.NewChange = false;
-                                   Cheater.cheat (Convert.ToString ("~" + From + "x"), true);
-                                   Cheater.cheat (Convert.ToString (value + "x"), true);
+                                   Cheater.cheat ("~" + From + "x", true);
+                                   Cheater.cheat (value + "x", true);
                                    To = From = -1;
                               }
                               break;
@@ -674,8 +673,8 @@ namespace Project
                                              Robot.Valid = true;
                                              PieceName = null;
                                              LoadMain.IsWhiteTurn = true;
-                                             movetype = "x";
-                                             iskill = true;
+                                             moveType = "x";
+                                             isKill = true;
                                              Voice.SoundEffect (1);
                                         }
                                    }
@@ -695,8 +694,8 @@ namespace Project
                                         PromotionPiece (desc[i].ToString ());
                                    }
                                    else {
-                                        Cheater.cheat (Convert.ToString ("~" + From + "x"), true);
-                                        Cheater.cheat (Convert.ToString (value + "x"), true);
+                                        Cheater.cheat ("~" + From + "x", true);
+                                        Cheater.cheat (value + "x", true);
                                         Robot.Valid = false;
                                         Cheater.NewChange = false;
                                    }
@@ -704,9 +703,9 @@ namespace Project
                               break;
 
                     }
-                    // The promotion flag is raised only after a placement, and only when Checktype
+                    // The promotion flag is raised only after a placement, and only when CheckType
                     // found a piece that had not been promoted before.
-                    if(HasPromted)
+                    if(HasPromoted)
                         Promoted = true;
                }
 
@@ -715,22 +714,16 @@ namespace Project
                /// </summary>
                public static bool CheckSquare (int id)
                {
-                    Square temp_square = Board.GetSquare (id);
-                    bool tempValue = false;
-                    if (temp_square == null)
-                         tempValue = true;
-                    else
-                         tempValue = false;
-                    return tempValue;
+                    return Board.GetSquare (id) == null;
                }
 
                /// <summary>
                /// Maps a promotion letter to a piece name. Any other letter leaves PromotedName as
                /// it was.
                /// </summary>
-               public static void PromotionPiece (string abbv)
+               public static void PromotionPiece (string abbreviation)
                {
-                    switch (abbv) {
+                    switch (abbreviation) {
                          case "Q":
                               PromotedName = Piece.enmName.Queen.ToString ();
                               break;
@@ -756,28 +749,28 @@ namespace Project
                     try {
                          if (desc[index].ToString () == "+") {
                               Check = true;
-                              voice.GenralMessages ("Check");
+                              voice.GeneralMessages ("Check");
                               Voice.SoundEffect (3);
 
                               // Finds the white king so its square ordinal can be shown on the
                               // board lights.
-                              List<Piece> chkstts = Moves.TrackingPiece;
-                              for (int i = 0; i < chkstts.Count; i++) {
-                                   if (chkstts[i].MID.ToString () == "WhiteKing") {
+                              List<Piece> pieces = Moves.TrackingPiece;
+                              for (int i = 0; i < pieces.Count; i++) {
+                                   if (pieces[i].MID == "WhiteKing") {
                                         // Sending the message to find the king 
-                                        Possible_Movement.LED_Message (chkstts[i].Square.Ordinal);
+                                        Possible_Movement.LED_Message (pieces[i].Square.Ordinal);
                                         break;
                                    }
                               }
                          }
                          else if (desc[index].ToString () == "#") {
                               CheckMate = true;
-                              voice.GenralMessages ("Game Over, you loss the game beacuse your at check mate");
+                              voice.GeneralMessages ("Game Over, you loss the game beacuse your at check mate");
                               Gameover ();
                          }
                          else if (desc[index].ToString () == "S") {
                               StaleMate = true;
-                              voice.GenralMessages ("Game Drawn, this game droped beacuse your at stale mate");
+                              voice.GeneralMessages ("Game Drawn, this game droped beacuse your at stale mate");
                               Gameover ();
                          }
                     }
@@ -804,7 +797,7 @@ namespace Project
           /// <summary>
           /// Chooses a decoding by the length of the description. Lengths 5 and 6 can hold "O-O-O"
           /// with or without a suffix. Lengths 3 and 4 can hold "O-O". Castling is encoded and sent
-          /// only once per Robot, because HasCastl is never cleared. Any exception, including one
+          /// only once per Robot, because HasCastled is never cleared. Any exception, including one
           /// from sending, is shown in a message box.
           /// </summary>
           private void DecodeString ()
@@ -812,7 +805,7 @@ namespace Project
                int SubLength = 0;
                try
                {
-                    String str = game.MoveHistory.Last.Description.ToString();
+                    String str = game.MoveHistory.Last.Description;
                     Move CurrentMove = game.MoveHistory.Last;
 
                     SubLength = str.Length;
@@ -824,39 +817,39 @@ namespace Project
                          case 6:
                               // A length-5 or length-6 description that is not a queen-side castle
                               // is neither decoded nor sent.
-                              if(CurrentMove.Name == Move.enmName.CastleQueenSide && !HasCastl)
+                              if(CurrentMove.Name == Move.enmName.CastleQueenSide && !HasCastled)
                               {     
-                                   _From = CurrentMove.From.Name.ToUpper().ToString();
-                                   _To = CurrentMove.To.Name.ToUpper().ToString();
+                                   _From = CurrentMove.From.Name.ToUpper();
+                                   _To = CurrentMove.To.Name.ToUpper();
                                    _Type = FindIndex("O-O-O", false);
-                                   _Piece = FindIndex(CurrentMove.Piece.Abbreviation.ToString(), true);
+                                   _Piece = FindIndex(CurrentMove.Piece.Abbreviation, true);
 
-                                   HasCastl = true;
+                                   HasCastled = true;
                                    SendMove();
                                    break;
                               }
                               break;
                          case 4:
                          case 3:
-                              if(CurrentMove.Name == Move.enmName.CastleKingSide && !HasCastl)
+                              if(CurrentMove.Name == Move.enmName.CastleKingSide && !HasCastled)
                               {
-                                   HasCastl = true;
-                                   _From = CurrentMove.From.Name.ToUpper().ToString();
-                                   _To = CurrentMove.To.Name.ToUpper().ToString();
+                                   HasCastled = true;
+                                   _From = CurrentMove.From.Name.ToUpper();
+                                   _To = CurrentMove.To.Name.ToUpper();
                                    _Type = FindIndex("O-O", false);
-                                   _Piece = FindIndex(CurrentMove.Piece.Abbreviation.ToString(), true);
+                                   _Piece = FindIndex(CurrentMove.Piece.Abbreviation, true);
                                    SendMove();
                                    break;
 
                               }
                               else
                               {
-                                   Checktype(CurrentMove.Description.ToString());
+                                   CheckType(CurrentMove.Description);
                               }
 
                               break;
                          default:
-                              Checktype(CurrentMove.Description.ToString());
+                              CheckType(CurrentMove.Description);
                               break;
                     }
                }
@@ -871,12 +864,12 @@ namespace Project
           /// them through SendMove. If no branch sets the fields, the values from the last call are
           /// used, or null on the first call, which throws at the conversion in SendMove.
           /// </summary>
-          private void Checktype(String str)
+          private void CheckType(String str)
           {
                int SubLength = str.Length;
 
                // Reset on every move, so a promotion is reported only for the move that caused it.
-               HasPromted = false;
+               HasPromoted = false;
 
                for (int i = 0; i <= SubLength - 1; i++)
                {
@@ -886,10 +879,10 @@ namespace Project
                          // whole string is then used to look up the type.
                          if (i == str.Length - 1)
                          {
-                              _From = game.MoveHistory.Last.From.Name.ToUpper().ToString();
-                              _To = game.MoveHistory.Last.To.Name.ToUpper().ToString();
+                              _From = game.MoveHistory.Last.From.Name.ToUpper();
+                              _To = game.MoveHistory.Last.To.Name.ToUpper();
                               _Type = FindIndex(str, false);
-                              _Piece = FindIndex(game.MoveHistory.Last.Piece.Abbreviation.ToString(), true);
+                              _Piece = FindIndex(game.MoveHistory.Last.Piece.Abbreviation, true);
                               break;
                          }
                          // Two-character forms such as "x+" are decoded only when the engine's
@@ -900,10 +893,10 @@ namespace Project
                               {
                                    if (game.MoveHistory.Last.EnemyStatus == Player.enmStatus.InCheck || game.MoveHistory.Last.EnemyStatus == Player.enmStatus.InCheckMate || game.MoveHistory.Last.EnemyStatus == Player.enmStatus.InStaleMate)
                                    {
-                                        _From = game.MoveHistory.Last.From.Name.ToUpper().ToString();
-                                        _To = game.MoveHistory.Last.To.Name.ToUpper().ToString();
+                                        _From = game.MoveHistory.Last.From.Name.ToUpper();
+                                        _To = game.MoveHistory.Last.To.Name.ToUpper();
                                         _Type = FindIndex(str[i].ToString(), false);
-                                        _Piece = FindIndex(game.MoveHistory.Last.Piece.Abbreviation.ToString(), true);
+                                        _Piece = FindIndex(game.MoveHistory.Last.Piece.Abbreviation, true);
                                         break;
 
 
@@ -912,24 +905,23 @@ namespace Project
                          }
                          else if (str[i + 1] == ':' && game.MoveHistory.Last.Piece.HasBeenPromoted)
                          {
-                              // isPromotion changes state. Reading it records the piece, so a
+                              // IsNewPromotion changes state. Reading it records the piece, so a
                               // second read for the same piece returns false.
-                              if (isPromotion) // defenition bool to handle Promoted Piece
+                              if (IsNewPromotion) // defenition bool to handle Promoted Piece
                               {
-                                   _From = game.MoveHistory.Last.From.Name.ToUpper().ToString();
-                                   _To = game.MoveHistory.Last.To.Name.ToUpper().ToString();
+                                   _From = game.MoveHistory.Last.From.Name.ToUpper();
+                                   _To = game.MoveHistory.Last.To.Name.ToUpper();
                                    _Type = FindIndex(":", false);
                                    _Piece = FindIndex(str[i + 2].ToString(), true);
 
                                    NamePiece = game.MoveHistory.Last.Piece.Name.ToString();
-                                   String queen = str[i + 2].ToString();
                               }
                               else
                               {
-                                   _From = game.MoveHistory.Last.From.Name.ToUpper().ToString();
-                                   _To = game.MoveHistory.Last.To.Name.ToUpper().ToString();
+                                   _From = game.MoveHistory.Last.From.Name.ToUpper();
+                                   _To = game.MoveHistory.Last.To.Name.ToUpper();
                                    _Type = FindIndex("X", false);
-                                   _Piece = FindIndex(game.MoveHistory.Last.Piece.Abbreviation.ToString(), true);
+                                   _Piece = FindIndex(game.MoveHistory.Last.Piece.Abbreviation, true);
                                    break;
                               }
                          }
@@ -940,10 +932,10 @@ namespace Project
                     {
                          if (i == str.Length - 1)
                          {
-                              _From = game.MoveHistory.Last.From.Name.ToUpper().ToString();
-                              _To = game.MoveHistory.Last.To.Name.ToUpper().ToString();
+                              _From = game.MoveHistory.Last.From.Name.ToUpper();
+                              _To = game.MoveHistory.Last.To.Name.ToUpper();
                               _Type = FindIndex(str, false);
-                              _Piece = FindIndex(game.MoveHistory.Last.Piece.Abbreviation.ToString(), true);
+                              _Piece = FindIndex(game.MoveHistory.Last.Piece.Abbreviation, true);
                               break;
                          }
 
@@ -954,29 +946,29 @@ namespace Project
                               {
                                    if (game.MoveHistory.Last.EnemyStatus == Player.enmStatus.InCheck || game.MoveHistory.Last.EnemyStatus == Player.enmStatus.InCheckMate || game.MoveHistory.Last.EnemyStatus == Player.enmStatus.InStaleMate)
                                    {
-                                        _From = game.MoveHistory.Last.From.Name.ToUpper().ToString();
-                                        _To = game.MoveHistory.Last.To.Name.ToUpper().ToString();
+                                        _From = game.MoveHistory.Last.From.Name.ToUpper();
+                                        _To = game.MoveHistory.Last.To.Name.ToUpper();
                                         _Type = FindIndex(str[i].ToString(), false);
-                                        _Piece = FindIndex(game.MoveHistory.Last.Piece.Abbreviation.ToString(), true);
+                                        _Piece = FindIndex(game.MoveHistory.Last.Piece.Abbreviation, true);
                                         break;
                                    }
                               }
                          }
                          else if (str[i + 1] == ':' && game.MoveHistory.Last.Piece.HasBeenPromoted)
                          {
-                              if (isPromotion) // defenition bool to handle Promoted Piece
+                              if (IsNewPromotion) // defenition bool to handle Promoted Piece
                               {
-                                   _From = game.MoveHistory.Last.From.Name.ToUpper().ToString();
-                                   _To = game.MoveHistory.Last.To.Name.ToUpper().ToString();
+                                   _From = game.MoveHistory.Last.From.Name.ToUpper();
+                                   _To = game.MoveHistory.Last.To.Name.ToUpper();
                                    _Type = FindIndex(":", false);
                                    _Piece = FindIndex(str[i + 2].ToString(), true);
                                    break;
                               }
 
-                              _From = game.MoveHistory.Last.From.Name.ToUpper().ToString();
-                              _To = game.MoveHistory.Last.To.Name.ToUpper().ToString();
+                              _From = game.MoveHistory.Last.From.Name.ToUpper();
+                              _To = game.MoveHistory.Last.To.Name.ToUpper();
                               _Type = FindIndex("-", false);
-                              _Piece = FindIndex(game.MoveHistory.Last.Piece.Abbreviation.ToString(), true);
+                              _Piece = FindIndex(game.MoveHistory.Last.Piece.Abbreviation, true);
                               break;
                          }
                     }
@@ -995,37 +987,37 @@ namespace Project
                int x = Convert.ToInt16(_From[0]);
                int y = Convert.ToInt16(_To[0]);
 
-               string From = Convert.ToString(x) + Convert.ToInt16(_From[1]).ToString();
-               String To = Convert.ToInt16(y) + Convert.ToInt16(_To[1]).ToString();
-               String Type = Convert.ToInt16(_Type[0]).ToString();
-               String Piece = Convert.ToInt16(_Piece[0]).ToString();
+               string fromCode = Convert.ToString(x) + Convert.ToInt16(_From[1]).ToString();
+               String toCode = y + Convert.ToInt16(_To[1]).ToString();
+               String typeCode = Convert.ToInt16(_Type[0]).ToString();
+               String pieceCode = Convert.ToInt16(_Piece[0]).ToString();
 
-               UDP GoingToHome = new UDP();
-               GoingToHome.SendData(From , To , Type , Piece);
+               UDP udp = new UDP();
+               udp.SendData(fromCode , toCode , typeCode , pieceCode);
           }
 
           /// <summary>
           /// True only the first time the last moved piece's MID is seen. It also adds that MID to
-          /// PiecePromoted and sets HasPromted.
+          /// PromotedPieces and sets HasPromoted.
           /// </summary>
-          private static bool isPromotion
+          private static bool IsNewPromotion
           {
                get
                {
                     bool result = false;
                     int num = -1;
 
-                    if (PiecePromoted.Count == 0)
+                    if (PromotedPieces.Count == 0)
                     {
-                         PiecePromoted.Add(game.MoveHistory.Last.Piece.MID.ToString());
+                         PromotedPieces.Add(game.MoveHistory.Last.Piece.MID);
                          result = true;
-                         HasPromted = true;
+                         HasPromoted = true;
                     }
                     else
                     {
-                         foreach (string piece in PiecePromoted)
+                         foreach (string piece in PromotedPieces)
                          {
-                              if (piece == game.MoveHistory.Last.Piece.MID.ToString())
+                              if (piece == game.MoveHistory.Last.Piece.MID)
                               {
                                    num = 1;
                                    result = false;
@@ -1039,9 +1031,9 @@ namespace Project
 
                          if (num != 1)
                          {
-                              PiecePromoted.Add(game.MoveHistory.Last.Piece.MID.ToString());
+                              PromotedPieces.Add(game.MoveHistory.Last.Piece.MID);
                               result = true;
-                              HasPromted = true;
+                              HasPromoted = true;
                          }
                     }
                     return result;
@@ -1050,21 +1042,21 @@ namespace Project
 
 
           /// <summary>
-          /// Returns the 1-based position of str, upper-cased, in Pieces when flag is true, or in
+          /// Returns the 1-based position of str, upper-cased, in PieceLetters when isPiece is true, or in
           /// TypesOfMoves when it is false. For example, "N" gives "4" and "-" gives "1". It
           /// returns null when str is not found.
           /// </summary>
-          private string FindIndex(String str, bool flag)
+          private string FindIndex(String str, bool isPiece)
           {
-               String FindType = null;
+               String index = null;
 
-               if (flag)
+               if (isPiece)
                {
-                    for (int i = 0; i <= Pieces.Count - 1; i++)
+                    for (int i = 0; i <= PieceLetters.Count - 1; i++)
                     {
-                         if (Pieces[i] == str.ToUpper().ToString())
+                         if (PieceLetters[i] == str.ToUpper())
                          {
-                              FindType = (i + 1).ToString();
+                              index = (i + 1).ToString();
                               break;
                          }
                     }
@@ -1073,14 +1065,14 @@ namespace Project
                {
                     for (int i = 0; i <= TypesOfMoves.Count - 1; i++)
                     {
-                         if (TypesOfMoves[i] == str.ToUpper().ToString())
+                         if (TypesOfMoves[i] == str.ToUpper())
                          {
-                              FindType = (i + 1).ToString();
+                              index = (i + 1).ToString();
                               break;
                          }
                     }
                }
-               return FindType;
+               return index;
           }
           #endregion
 

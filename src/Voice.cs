@@ -29,7 +29,7 @@ namespace Project
         /// Set by SoundEffect just before the play thread starts; types 4 and others keep the
         /// previous effect, and play nothing before the first one.
         /// </summary>
-        private static SoundEffect Playshot;
+        private static SoundEffect EffectToPlay;
         #endregion
 
         #region Constructors
@@ -41,20 +41,20 @@ namespace Project
             if (ThreadVoice != null)
                 ThreadVoice.Abort();
         }
-        public void GenralMessages(String messg) {
-            ThreadVoice = new Thread(() => PlayVoice(messg));
+        public void GeneralMessages(String message) {
+            ThreadVoice = new Thread(() => PlayVoice(message));
             ThreadVoice.Start();
         }
 
         //sound effect
         public static void SoundEffect(int type) {
             switch (type) {
-                case 1: Playshot = ScreenEffect.PlaceEffect;
+                case 1: EffectToPlay = ScreenEffect.PlaceEffect;
                     break;
-                case 2: Playshot = ScreenEffect.KillTick;
+                case 2: EffectToPlay = ScreenEffect.KillTick;
                 
                     break;
-                case 3:Playshot = ScreenEffect.CheckMove;
+                case 3:EffectToPlay = ScreenEffect.CheckMove;
                     break;
                 case 4:
                     break;
@@ -69,19 +69,19 @@ namespace Project
             }
             catch (Exception e) { }
         }
-        public static void PlayVoice(string x)
+        public static void PlayVoice(string text)
         {
-            using (SpeechSynthesizer S1 = new SpeechSynthesizer())
+            using (SpeechSynthesizer synthesizer = new SpeechSynthesizer())
             {
                 // Rate -3 slows speech below the default of 0; volume 100 is the loudest.
-                S1.Volume = 100; S1.Rate = -3;
-                S1.Speak(x);
+                synthesizer.Volume = 100; synthesizer.Rate = -3;
+                synthesizer.Speak(text);
             }
         }
         private static void PlayEffect()
         {
-            if (Playshot != null)
-                Playshot.Play();
+            if (EffectToPlay != null)
+                EffectToPlay.Play();
         }
     }
 }

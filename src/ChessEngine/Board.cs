@@ -56,7 +56,7 @@ namespace Project
 		internal static void Make(Move move)
 		{
 			Piece piece = move.Piece;
-			Piece captured = move.pieceCaptured;
+			Piece captured = move.PieceCaptured;
 			if (captured != null)
 			{
 				move.CapturedSquare = captured.Square;
@@ -115,7 +115,7 @@ namespace Project
 			move.To.Piece = null;
 			move.From.Piece = piece;
 			piece.Square = move.From;
-			Piece captured = move.pieceCaptured;
+			Piece captured = move.PieceCaptured;
 			if (captured != null)
 			{
 				captured.Square = move.CapturedSquare;

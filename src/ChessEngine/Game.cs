@@ -88,7 +88,7 @@ namespace Project
 				Board.Clear();
 				Moves.TrackingPiece.Clear();
 				m_MoveHistory = new Moves();
-				Player.getTo = new Moves();
+				Player.RobotMove = new Moves();
 				History.Clear();
 				SetUpPlayer(m_PlayerWhite, 0, 1);
 				SetUpPlayer(m_PlayerBlack, 7, 6);

@@ -65,7 +65,7 @@ namespace Project
 		}
 
 		/// <summary>The captured piece (en passant too), or null.</summary>
-		public Piece pieceCaptured
+		public Piece PieceCaptured
 		{
 			get { return m_pieceCaptured; }
 		}

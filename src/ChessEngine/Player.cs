@@ -32,7 +32,7 @@ namespace Project
 		public event delegatetypePlayerEvent ThinkingBeginning;
 
 		/// <summary>Holds the robot's chosen move once it has been played.</summary>
-		public static Moves getTo = new Moves();
+		public static Moves RobotMove = new Moves();
 
 		private enmColour m_colour;
 		private Pieces m_colPieces;
@@ -216,7 +216,7 @@ namespace Project
 				Moves chosen = new Moves();
 				if (made != null)
 					chosen.Add(made);
-				getTo = chosen;
+				RobotMove = chosen;
 			}
 			delegatetypePlayerEvent done = BlackDone;
 			if (made != null && done != null)

@@ -117,7 +117,7 @@ namespace Project.ChessEngine
 					alpha = score;
 					if (alpha >= beta)
 					{
-						if (move.pieceCaptured == null)
+						if (move.PieceCaptured == null)
 							History.Record(side.Colour, move.From.Ordinal, move.To.Ordinal, depth * depth);
 						return beta;
 					}
@@ -136,8 +136,8 @@ namespace Project.ChessEngine
 				int score;
 				if (move == first)
 					score = int.MaxValue;
-				else if (move.pieceCaptured != null)
-					score = 100000000 + move.pieceCaptured.Value * 16 - move.Piece.Value / 16;
+				else if (move.PieceCaptured != null)
+					score = 100000000 + move.PieceCaptured.Value * 16 - move.Piece.Value / 16;
 				else if (move.Name == Move.enmName.PawnPromotionQueen)
 					score = 90000000;
 				else

@@ -38,7 +38,7 @@ namespace Project.Loaded
 
         public virtual void LoadContent() { }
 
-        public virtual void UnLoadedContent() { }
+        public virtual void UnloadContent() { }
 
         public virtual void Update(GameTime gameTime, bool otherScreenHasFocus, bool coveredByOtherScreen)
         {

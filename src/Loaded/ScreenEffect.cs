@@ -19,15 +19,15 @@ namespace Project.Loaded
     public class ScreenEffect : DrawableGameComponent
     {
         private GraphicsDeviceManager graphics;
-        private SpriteBatch SpritBatch;
-        private SpriteFont SpritFont;
+        private SpriteBatch spriteBatch;
+        private SpriteFont spriteFont;
         private SpriteFont text;
 
         private Texture2D back;
         private Texture2D blank;
         private Texture2D Shadow;
         private Texture2D About;
-        private Texture2D Boarder;
+        private Texture2D border;
         private Texture2D Error;
         private Model[] ChessBoardModel;
         private string[] ModelName;
@@ -39,25 +39,25 @@ namespace Project.Loaded
         private static SoundEffect Place;
         private static SoundEffect Kill;
         private static SoundEffect Check;
-        private bool isInilialized;
+        private bool isInitialized;
         private bool traceEnabled;
         /// <summary>
         /// Polled once per frame in Update before any screen reads it.
         /// </summary>
-        private Form1 KeyPressHandle = new Form1();
-        private List<GameScreen> ScreenUpdate = new List<GameScreen>();
+        private Form1 input = new Form1();
+        private List<GameScreen> screensToUpdate = new List<GameScreen>();
 
-        public int count {get{return Screens.Count;}}
+        public int Count {get{return Screens.Count;}}
 
        public bool TraceEnabled { get { return traceEnabled; } }
 
         #region Property to get the spritbatch
-        public SpriteBatch GetSpritBatch { get { return SpritBatch; } }
+        public SpriteBatch GetSpriteBatch { get { return spriteBatch; } }
 
         #endregion
-        public SpriteFont GetSpritFont { get { return SpritFont; } }
+        public SpriteFont GetSpriteFont { get { return spriteFont; } }
         public Texture2D GetBackGround { get { return back; } }
-        public Texture2D GetBoarder { get { return Boarder; } }
+        public Texture2D GetBorder { get { return border; } }
         public Texture2D GetAboutBackground { get { return About; } }
 
         public Texture2D GetBlank { get { return blank; } }
@@ -76,7 +76,7 @@ namespace Project.Loaded
             return ChessBoardModel[id];
         }
         #endregion
-        public Texture2D getpiece(int id)
+        public Texture2D GetPiece(int id)
         {
             return PromotionPiece[id];
         }
@@ -88,7 +88,7 @@ namespace Project.Loaded
         {
             // Set before base.Initialize, which runs LoadContent, so screens added from here on
             // load at once in AddScreen.
-            isInilialized = true;
+            isInitialized = true;
             // Index into ChessBoardModel matches ModelName order: 0 is BlackBishop, 13 is
             // WhiteSquare. Both arrays must keep length 14.
             ChessBoardModel = new Model[14];
@@ -99,13 +99,13 @@ namespace Project.Loaded
         protected override void LoadContent()
         {
             ContentManager content = Game.Content;
-            SpritBatch = new SpriteBatch(GraphicsDevice);
-            SpritFont = content.Load<SpriteFont>("menufont");
+            spriteBatch = new SpriteBatch(GraphicsDevice);
+            spriteFont = content.Load<SpriteFont>("menufont");
             text = content.Load<SpriteFont>("text");
             Shadow = content.Load<Texture2D>("BlueT");
             back = content.Load<Texture2D>("About");
             About = content.Load<Texture2D>("About");
-            Boarder = content.Load<Texture2D>("blank");
+            border = content.Load<Texture2D>("blank");
             blank = content.Load<Texture2D>("blank");
             Error = content.Load<Texture2D>("Errors");
             // Index order rook, queen, bishop, knight (0 to 3) matches the promotion menu order.
@@ -133,19 +133,18 @@ namespace Project.Loaded
         protected override void UnloadContent()
         {
             foreach (GameScreen screen in Screens)
-                screen.UnLoadedContent();
+                screen.UnloadContent();
         }
         public override void Update(GameTime gameTime)
         {
-            KeyPressHandle.Update();
+            input.Update();
             // Screens are updated from a copy, so a screen may add or remove screens during its
             // update without breaking the loop.
-            ScreenUpdate.Clear();
+            screensToUpdate.Clear();
             // add Very screen
             foreach (GameScreen screen in Screens)
             {
-                GameScreen scr = screen;
-                ScreenUpdate.Add(scr);
+                screensToUpdate.Add(screen);
             }
 
 
@@ -154,12 +153,12 @@ namespace Project.Loaded
             bool otherScreenHasFocus = !Game.IsActive ;
             bool coverOtherScreen = false;
             //Loop that update every screen
-            while (ScreenUpdate.Count > 0)
+            while (screensToUpdate.Count > 0)
             {
                 // The last added screen is the top one and is processed first.
-                GameScreen screen = ScreenUpdate[ScreenUpdate.Count - 1];
+                GameScreen screen = screensToUpdate[screensToUpdate.Count - 1];
                 // Take Screen from List
-                ScreenUpdate.RemoveAt(ScreenUpdate.Count - 1);
+                screensToUpdate.RemoveAt(screensToUpdate.Count - 1);
                 // Update Screen
                 screen.Update(gameTime, otherScreenHasFocus, coverOtherScreen);
                 if (screen.ScreenState == ScreenState.TransitionOn ||
@@ -168,7 +167,7 @@ namespace Project.Loaded
                     // Only the topmost active screen gets the key input for this frame.
                     if (!otherScreenHasFocus)
                     {
-                        screen.KeyPressEvent(KeyPressHandle);
+                        screen.KeyPressEvent(input);
                         otherScreenHasFocus = true;
                     }
 
@@ -211,11 +210,11 @@ namespace Project.Loaded
             int W = viewport.Width;
             int H = viewport.Height;
             
-            SpritBatch.Begin();
-            SpritBatch.Draw(Shadow, new Rectangle(0, 0,
+            spriteBatch.Begin();
+            spriteBatch.Draw(Shadow, new Rectangle(0, 0,
                 W, H),
-                new Color((byte)0,(byte)0,(byte)0,(byte)240));
-            SpritBatch.End();
+                new Color(0, 0, 0, 240));
+            spriteBatch.End();
         }
         
         #region Managemnt screens
@@ -230,7 +229,7 @@ namespace Project.Loaded
             screen.IsExiting = false;
             // Before Initialize there is no device to load into; the LoadContent loop covers those
             // screens.
-            if (isInilialized)
+            if (isInitialized)
             {
                 screen.LoadContent();
             }
@@ -241,14 +240,14 @@ namespace Project.Loaded
         public void RemoveScreen(GameScreen RemovedScreen)
         {
            
-            if (isInilialized)
+            if (isInitialized)
             {
-                RemovedScreen.UnLoadedContent();
+                RemovedScreen.UnloadContent();
             }
 
             Screens.Remove(RemovedScreen);
             // Also removed from this frame's pending list so a removed screen is not updated.
-            ScreenUpdate.Remove(RemovedScreen);
+            screensToUpdate.Remove(RemovedScreen);
         }
         public static GameScreen[] GetScreens()
         {

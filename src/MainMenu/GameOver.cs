@@ -9,16 +9,16 @@ namespace Project.MainMenu {
         
         #region Fields
         int MessageType;
-        string PlayerColor;
+        string Winner;
         #endregion
 
         #region Constructor
-        public GameOver(int type,bool playerColor)
+        public GameOver(int type,bool humanWon)
             : base("Game Over") {
             MessageType = type;
             // The flag picks which side's label is drawn before the win message; true names the
             // human side.
-            PlayerColor = playerColor ? "Human" : "Robot";
+            Winner = humanWon ? "Human" : "Robot";
         }
 
         public void Message() {
@@ -50,16 +50,16 @@ namespace Project.MainMenu {
         //draw entries
         public override void Draw(GameTime gameTime) {
             ScreenEffect.ScreenFocus();
-            SpriteBatch spriteBatch = ScreenEffect.GetSpritBatch;
-            SpriteFont spriteFont = ScreenEffect.GetFontText;
-            SpriteFont spritFont = ScreenEffect.GetSpritFont;
+            SpriteBatch spriteBatch = ScreenEffect.GetSpriteBatch;
+            SpriteFont textFont = ScreenEffect.GetFontText;
+            SpriteFont menuFont = ScreenEffect.GetSpriteFont;
             Viewport viewport = ScreenEffect.GraphicsDevice.Viewport;
             spriteBatch.Begin();
-            spriteBatch.DrawString(spritFont, PlayerColor + Strings.GameOverMesg
-                , new Vector2((int)50, (int)150), Color.White);
+            spriteBatch.DrawString(menuFont, Winner + Strings.GameOverMesg
+                , new Vector2(50, 150), Color.White);
               // The hint sits 100 pixels above the bottom edge, so it follows the window height.
-              spriteBatch.DrawString(spriteFont, Strings.GameOverPress
-                , new Vector2((int)50, (int)(viewport.Height-100)), Color.White);
+              spriteBatch.DrawString(textFont, Strings.GameOverPress
+                , new Vector2(50, viewport.Height-100), Color.White);
             spriteBatch.End();
             base.Draw(gameTime);
         }

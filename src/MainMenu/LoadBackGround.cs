@@ -34,28 +34,27 @@ namespace Project.MainMenu
             backGround=ScreenEffect.GetBackGround;
         }
         //UNLOAD
-        public override void UnLoadedContent()
+        public override void UnloadContent()
         {
             // This throws NullReferenceException if LoadContent never ran, because content is
             // still null.
-            content.Unload(); base.UnLoadedContent();
+            content.Unload(); base.UnloadContent();
         }
         //绘制～～～～
         public override void Draw(GameTime gametime)
         {
-            SpriteBatch sprit = ScreenEffect.GetSpritBatch; 
-            SpriteFont font = ScreenEffect.GetSpritFont;
+            SpriteBatch spriteBatch = ScreenEffect.GetSpriteBatch; 
             Viewport view=ScreenEffect.GraphicsDevice.Viewport;
 
             // Opaque blending with no alpha, because the full-screen background covers everything
             // behind it.
-            sprit.Begin(SpriteSortMode.Deferred, BlendState.Opaque);
+            spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.Opaque);
 
-            sprit.Draw(backGround, new Rectangle(0,0,view.Width,view.Height),Color.White);
+            spriteBatch.Draw(backGround, new Rectangle(0,0,view.Width,view.Height),Color.White);
 
           
           
-            sprit.End();
+            spriteBatch.End();
            
            
             base.Draw(gametime);

@@ -19,7 +19,7 @@ namespace Project.MainMenu
         private static string x = ""; //Save Keys when user enter for procesing
         private static string Key = "";
         private static bool Isblack = false; //Variable to check if it is Black's Turn
-        static string key = "";
+        static string pendingKey = "";
         private static Thread thread;
 
         /// <summary>
@@ -51,13 +51,13 @@ namespace Project.MainMenu
         private Force? SelectedForce;
         private int SelectedI;
         private int SelectedJ;
-        private float TimeLost;
+        private float AnimationStart;
 
        
         private LoadMain main;
         private Vector3 CurrentPosition;
         private Vector3 DestinationPosition;
-        private static string PiceName;            // Piceice Name
+        private static string PieceName;            // Piceice Name
         private Force PawnNewForce = Force.Pawn;     //Pawn New Force
         private Force? ForceToMove = null;          //Piceice Force
         private int? ItoMove = null;                //Piceice Position Horizontal
@@ -68,48 +68,48 @@ namespace Project.MainMenu
         private float timer = .5f;
 
         private LoadMain ChessMain;
-        private PromotionScreen Prom;
-        private Robot obj;
+        private PromotionScreen promotion;
+        private Robot robot;
         private Cheating Cheat;
         private bool FightCase = false;
         private bool isWhitePlay = true; //To Know whose tum is to play (Black/White)        
         private bool ChessManPicked = false; //Whether a Chess Man Already Picked or Not
-        private bool SquarePikced = false; //Whether a Destination Square is Picked Or Not
-        private bool NotaPawn = false;
+        private bool SquarePicked = false; //Whether a Destination Square is Picked Or Not
+        private bool NotAPawn = false;
         private bool PromotionDone = false;
         //Determine Whether the Picked Chessman is a Pawn or Not
-        SpriteBatch sprit;
-        SpriteFont text;
+        SpriteBatch spriteBatch;
+        SpriteFont textFont;
         private static bool Pressed = false;
-        private static bool IsActive;
+        private static bool isActive;
         private bool GameOver;
         /// <summary>
         /// Static, so the static key handling can count; each new LodingGame starts it again.
         /// </summary>
         static private int PieceCounter = 0;
-        public LodingGame(MainMenuScreen maninmenu) : base("Chess Playing Robot Game")
+        public LodingGame(MainMenuScreen mainMenu) : base("Chess Playing Robot Game")
         {
-            // These are static events; each LodingGame adds its handlers, and UnLoadedContent
+            // These are static events; each LodingGame adds its handlers, and UnloadContent
             // removes them when the screen leaves.
-            LoadMain.Promotion += new LoadMain.delegatetypePromptoion(LoadMain_Promotion);
-            PromotionScreen.Done += new PromotionScreen.delegatedonePromotion(PromotionScreen_Done);
+            LoadMain.Promotion += new LoadMain.delegatetypePromotion(LoadMain_Promotion);
+            PromotionScreen.Done += new PromotionScreen.delegatetypePromotionDone(PromotionScreen_Done);
             Robot.Gameover += new Robot.GameOver(Robot_Gameover);
             LoadMain.gameover += new LoadMain.DelegateTypeGameOver(LoadMain_gameover);
-            obj = new Robot();
+            robot = new Robot();
             Cheat = new Cheating();
             ChessMain = new LoadMain();
-            Prom = new PromotionScreen();
-            IsActive = false;
+            promotion = new PromotionScreen();
+            isActive = false;
             isWhitePlay = true;
             ChessManPicked = false;
-            SquarePikced = false;
-            NotaPawn = false;
+            SquarePicked = false;
+            NotAPawn = false;
             PromotionDone = false;
             Isblack = false;
             Castle = false;
             // Each game places its pieces afresh: the count and the slots of the last game go, and
             // its clock starts again at the first turn.
-            Timers.IsBeging = true;
+            Timers.IsBeginning = true;
             PieceCounter = 0;
             Array.Clear(Place, 0, Place.Length);
             StartPositionPick.Clear();
@@ -128,30 +128,28 @@ namespace Project.MainMenu
         private void LoadMain_gameover()
         {
             this.GameOver = true;
-            LodingGame.IsActive = true;
+            LodingGame.isActive = true;
         }
 
         private void Robot_Gameover()
         {
             this.GameOver = true;
-            LodingGame.IsActive = true;
+            LodingGame.isActive = true;
         }
 
 
         private void PromotionScreen_Done()
         {
-            Move.enmName nameMove = PromotionScreen.MoveNameSelected;
             PromotionDone = true;
         }
 
         /// <summary>
         /// Only shows the choice; PromotionUpdate reads PromotionScreen.MoveNameSelected when
-        /// Prom.IsPromotion is set.
+        /// promotion.IsPromotion is set.
         /// </summary>
         private void LoadMain_Promotion()
         {
-            PromotionScreen Promotion = new PromotionScreen();
-            ScreenEffect.AddScreen(Promotion);
+            ScreenEffect.AddScreen(new PromotionScreen());
         }
 
 
@@ -159,15 +157,15 @@ namespace Project.MainMenu
         /// While true, GetKeys treats keys as start-position placement and KeyBoardInput forwards
         /// nothing to ChessMain. Game-over, pause and timeout handling set it true to stop play.
         /// </summary>
-        public static bool ISActive
+        public static bool IsActive
         {
             get
             {
-                return LodingGame.IsActive;
+                return LodingGame.isActive;
             }
             set
             {
-                LodingGame.IsActive = value;
+                LodingGame.isActive = value;
             }
         }
 
@@ -200,7 +198,7 @@ namespace Project.MainMenu
         /// </summary>
         public static void CheckStartPositionPieces()
         {
-            LodingGame.IsActive = true;
+            LodingGame.isActive = true;
             try
             {
                 if (LodingGame.StartPositionPick.Count == 0 && LodingGame.StartPositionPlace.Count == 0)
@@ -208,27 +206,25 @@ namespace Project.MainMenu
                     return;
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string ss = ex.Message;
             }
         }
         /// <summary>
         /// Check The selected selected Position (is it A pice or Destination Position)
         /// </summary>
-        /// <param name="S"></param>
-        /// <param name="E"></param>
-        private static  void StartPositionPorcess(int S, int E)
+        /// <param name="start"></param>
+        /// <param name="end"></param>
+        private static  void StartPositionProcess(int start, int end)
         {
             // Only the first slot in S..E whose value lies in 0..32 or 96..119 is counted, with a
             // sound. Other values show a message and add nothing. GetKeys passes a range of one
             // slot.
-            for (int i = S; i < E; i++)
+            for (int i = start; i < end; i++)
             {
                 int a = Place[i];
                 if ((a >= 0 && a <= 32) || (a >= 96 && a <= 119))
                 {
-                    int j = ((a >= 96) ? (((a - 64) / 2) + ((a - 64) % 2)) : a);
                     PieceCounter++;
                     Voice.SoundEffect(1);
                     break;
@@ -243,7 +239,7 @@ namespace Project.MainMenu
             if (PieceCounter == 32)
             {
                 MessageBox.Show(PieceCounter.ToString() );
-                LodingGame.IsActive = false;
+                LodingGame.isActive = false;
                
                
             }
@@ -252,15 +248,14 @@ namespace Project.MainMenu
        
         public override void KeyPressEvent(Form1 key)
         {
-            // Escape opens the pause screen only when Difficulty.UserTimer is true, and sets
+            // Escape opens the pause screen only when Difficulty.LevelMode is true, and sets
             // IsActive so play stops in the meantime.
             if (key.isEscape())
             {
-                if (Difficulty.UserTimer == true)///go to the option
+                if (Difficulty.LevelMode == true)///go to the option
                 {
-                    PuaseGmae puase = new PuaseGmae();
-                    ScreenEffect.AddScreen(puase);
-                    LodingGame.IsActive = true;
+                    ScreenEffect.AddScreen(new PauseGame());
+                    LodingGame.isActive = true;
                     if (key.isEnter())
                     {
                     }
@@ -349,8 +344,8 @@ namespace Project.MainMenu
         /// </summary>
         public override void LoadContent()
         {
-            Spritbatch = ScreenEffect.GetSpritBatch;
-            Spritfont = ScreenEffect.GetSpritFont;
+            Spritbatch = ScreenEffect.GetSpriteBatch;
+            Spritfont = ScreenEffect.GetSpriteFont;
             LoadModels();
             Camera();
 
@@ -415,8 +410,8 @@ namespace Project.MainMenu
                     {
                         Pawns[i, j].Model = ScreenEffect.GetModel(10);
                     }
-                    Pawns[i, j].AbsoulateBoneTransforms = new Matrix[Pawns[i, j].Model.Bones.Count];
-                    Pawns[i, j].Model.CopyAbsoluteBoneTransformsTo(Pawns[i, j].AbsoulateBoneTransforms);
+                    Pawns[i, j].AbsoluteBoneTransforms = new Matrix[Pawns[i, j].Model.Bones.Count];
+                    Pawns[i, j].Model.CopyAbsoluteBoneTransformsTo(Pawns[i, j].AbsoluteBoneTransforms);
                 }
                 for (int j = 0; j < 2; j++)
                 {
@@ -432,12 +427,12 @@ namespace Project.MainMenu
                         Rooks[i, j].Model = ScreenEffect.GetModel(12);
                         Bishops[i, j].Model = ScreenEffect.GetModel(7);
                     }
-                    Knights[i, j].AbsoulateBoneTransforms = new Matrix[Knights[i, j].Model.Bones.Count];
-                    Knights[i, j].Model.CopyAbsoluteBoneTransformsTo(Knights[i, j].AbsoulateBoneTransforms);
-                    Bishops[i, j].AbsoulateBoneTransforms = new Matrix[Bishops[i, j].Model.Bones.Count];
-                    Bishops[i, j].Model.CopyAbsoluteBoneTransformsTo(Bishops[i, j].AbsoulateBoneTransforms);
-                    Rooks[i, j].AbsoulateBoneTransforms = new Matrix[Rooks[i, j].Model.Bones.Count];
-                    Rooks[i, j].Model.CopyAbsoluteBoneTransformsTo(Rooks[i, j].AbsoulateBoneTransforms);
+                    Knights[i, j].AbsoluteBoneTransforms = new Matrix[Knights[i, j].Model.Bones.Count];
+                    Knights[i, j].Model.CopyAbsoluteBoneTransformsTo(Knights[i, j].AbsoluteBoneTransforms);
+                    Bishops[i, j].AbsoluteBoneTransforms = new Matrix[Bishops[i, j].Model.Bones.Count];
+                    Bishops[i, j].Model.CopyAbsoluteBoneTransformsTo(Bishops[i, j].AbsoluteBoneTransforms);
+                    Rooks[i, j].AbsoluteBoneTransforms = new Matrix[Rooks[i, j].Model.Bones.Count];
+                    Rooks[i, j].Model.CopyAbsoluteBoneTransformsTo(Rooks[i, j].AbsoluteBoneTransforms);
                 }
                 if (i == 0)
                 {
@@ -449,22 +444,22 @@ namespace Project.MainMenu
                     Kings[i, 0].Model = ScreenEffect.GetModel(8);
                     Queens[i, 0].Model = ScreenEffect.GetModel(11);
                 }
-                Kings[i, 0].AbsoulateBoneTransforms = new Matrix[Kings[i, 0].Model.Bones.Count];
-                Kings[i, 0].Model.CopyAbsoluteBoneTransformsTo(Kings[i, 0].AbsoulateBoneTransforms);
-                Queens[i, 0].AbsoulateBoneTransforms = new Matrix[Queens[i, 0].Model.Bones.Count];
-                Queens[i, 0].Model.CopyAbsoluteBoneTransformsTo(Queens[i, 0].AbsoulateBoneTransforms);
+                Kings[i, 0].AbsoluteBoneTransforms = new Matrix[Kings[i, 0].Model.Bones.Count];
+                Kings[i, 0].Model.CopyAbsoluteBoneTransformsTo(Kings[i, 0].AbsoluteBoneTransforms);
+                Queens[i, 0].AbsoluteBoneTransforms = new Matrix[Queens[i, 0].Model.Bones.Count];
+                Queens[i, 0].Model.CopyAbsoluteBoneTransformsTo(Queens[i, 0].AbsoluteBoneTransforms);
 
             }
         }
 
-        public override void UnLoadedContent()
+        public override void UnloadContent()
         {
-            LoadMain.Promotion -= new LoadMain.delegatetypePromptoion(LoadMain_Promotion);
-            PromotionScreen.Done -= new PromotionScreen.delegatedonePromotion(PromotionScreen_Done);
+            LoadMain.Promotion -= new LoadMain.delegatetypePromotion(LoadMain_Promotion);
+            PromotionScreen.Done -= new PromotionScreen.delegatetypePromotionDone(PromotionScreen_Done);
             Robot.Gameover -= new Robot.GameOver(Robot_Gameover);
             LoadMain.gameover -= new LoadMain.DelegateTypeGameOver(LoadMain_gameover);
             ChessMain.RemoveHandlers();
-            base.UnLoadedContent();
+            base.UnloadContent();
         }
 
 
@@ -472,23 +467,23 @@ namespace Project.MainMenu
    /// <summary>
    /// Get Keys from Keybord Events to Select Chess Manas Pick Approach
    /// </summary>
-   /// <param name="Key"></param>
+   /// <param name="message"></param>
    /// <param name="press"></param>
 
-        public static void GetKeys(string Key, bool press)
+        public static void GetKeys(string message, bool press)
         {
-            if (ISActive == true)
+            if (IsActive == true)
             {
               // Keys starting with "~" fill Pick and StartPositionPick; all others fill Place and
-              // StartPositionPlace. Key must be non-empty, since Key[0] is read first.
-              if (Key[0] == Convert.ToChar("~")) // if it is the Destination Position
+              // StartPositionPlace. message must be non-empty, since message[0] is read first.
+              if (message[0] == '~') // if it is the Destination Position
                 {
                    if (LodingGame.StartPositionPick.Count == StartPositionPlace.Count && LodingGame.StartPositionPick.Count != 0)
                    {
-                       // Drops the leading "~" and the last character by taking Key.Length - 2
+                       // Drops the leading "~" and the last character by taking message.Length - 2
                        // characters from index 1, so "~97x" parses as 97. Convert.ToInt16 throws
                        // on text that is not a number or lies outside the short range.
-                       int pick = Convert.ToInt16(Key.Substring(1,Key.Substring(0,  Key.Length - 1).Length-1));
+                       int pick = Convert.ToInt16(message.Substring(1,message.Substring(0,  message.Length - 1).Length-1));
                        // Maps the key value to a slot in Pick. Values below 96 use themselves.
                        // Values from 96 up use half their distance above 64, rounded up: 97 gives
                        // 33/2 + 1 = 17, and 118 gives 27. The slot must stay below 100, so only
@@ -496,14 +491,14 @@ namespace Project.MainMenu
                        // IndexOutOfRangeException.
                        int index = ((pick >= 96) ? (((pick - 64) / 2) + ((pick - 64) % 2)) : pick);
                        LodingGame.Pick[index] = pick;
-                       LodingGame.StartPositionPick.Add(Key.Substring(1, Key.Substring(0,  Key.Length - 1).Length-1));
+                       LodingGame.StartPositionPick.Add(message.Substring(1, message.Substring(0,  message.Length - 1).Length-1));
                    }
                    else 
                    { 
-                       int pick = Convert.ToInt16(Key.Substring(1,Key.Substring(0,  Key.Length - 1).Length-1));
+                       int pick = Convert.ToInt16(message.Substring(1,message.Substring(0,  message.Length - 1).Length-1));
                        int index = ((pick >= 96) ? (((pick - 64) / 2) + ((pick - 64) % 2)) : pick);
                        LodingGame.Pick[index] = pick;
-                       LodingGame.StartPositionPick.Add(Key.Substring(1, Key.Substring(0, Key.Length - 1).Length-1));
+                       LodingGame.StartPositionPick.Add(message.Substring(1, message.Substring(0, message.Length - 1).Length-1));
                     }
                }
                else // if it is the Picked Square
@@ -520,26 +515,26 @@ namespace Project.MainMenu
                    {
                       
                        // Drops only the last character before parsing, so "97x" parses as 97.
-                       int place = Convert.ToInt16((Key.Substring(0, Key.Length - 1)));
+                       int place = Convert.ToInt16((message.Substring(0, message.Length - 1)));
                        index1 = ((place >= 96) ? (((place - 64) / 2) + ((place - 64) % 2)) : place);
                        // A value already stored in its slot takes back the count it added before,
-                       // because StartPositionPorcess below counts it again.
+                       // because StartPositionProcess below counts it again.
                        if (LodingGame.Place[index1] == place)
                            PieceCounter--;
                        LodingGame.Place[index1] = place;
                        LodingGame.StartPositionPlace.RemoveAt(StartPositionPick.Count - 1);
-                       LodingGame.StartPositionPlace.Add(Key.Substring(0, Key.Length - 1));
+                       LodingGame.StartPositionPlace.Add(message.Substring(0, message.Length - 1));
                    }
                    else
                    {
-                       int place = Convert.ToInt16(Key.Substring(0,  Key.Length - 1));
+                       int place = Convert.ToInt16(message.Substring(0,  message.Length - 1));
                        index1 = ((place >= 96) ? (((place - 64) / 2) + ((place - 64) % 2)) : place);
                        if (LodingGame.Place[index1] == place)
                            PieceCounter--;
                        LodingGame.Place[index1] = place;
-                       LodingGame.StartPositionPlace.Add(Key.Substring(0, Key.Length - 1));
+                       LodingGame.StartPositionPlace.Add(message.Substring(0, message.Length - 1));
                    }
-                   LodingGame.StartPositionPorcess(index1, index1+1);
+                   LodingGame.StartPositionProcess(index1, index1+1);
                }
                 
             }
@@ -548,7 +543,7 @@ namespace Project.MainMenu
               // Outside placement, only the latest key and its pressed flag are kept.
               // KeyBoardInput hands the key to ChessMain on the next Update, so keys arriving
               // between two updates overwrite each other.
-              LodingGame.key = Key;
+              LodingGame.pendingKey = message;
                 LodingGame.Pressed = press;
             }
         }
@@ -560,21 +555,21 @@ namespace Project.MainMenu
 
         public override void Draw(GameTime gameTime)
         {
-            sprit = ScreenEffect.GetSpritBatch;
+            spriteBatch = ScreenEffect.GetSpriteBatch;
             Texture2D black = ScreenEffect.GetShadow;
-            SpriteFont spr = ScreenEffect.GetSpritFont;
-            text = ScreenEffect.GetFontText;
+            SpriteFont spr = ScreenEffect.GetSpriteFont;
+            textFont = ScreenEffect.GetFontText;
             Viewport view = ScreenEffect.GraphicsDevice.Viewport;
             Rectangle rect = new Rectangle(0, 0, view.Width, view.Height);
-            sprit.Begin();
-            sprit.Draw(black, rect, Color.White);
+            spriteBatch.Begin();
+            spriteBatch.Draw(black, rect, Color.White);
 
             // Milliseconds/100, rounded, gives a tenths digit from 0 to 10; 950 ms gives 9.5,
             // which rounds to even as 10.
-            sprit.DrawString(spr, Timers.Clock().Hours + ":" + Timers.Clock().Minutes + ":" + Timers.Clock().Seconds +":"+Math.Round((double)(Timers.Clock().Milliseconds/100f)), new Vector2(50, 80), Color.Red);
+            spriteBatch.DrawString(spr, Timers.Clock().Hours + ":" + Timers.Clock().Minutes + ":" + Timers.Clock().Seconds +":"+Math.Round(Timers.Clock().Milliseconds/100f), new Vector2(50, 80), Color.Red);
             DrawTimers();
             DrawErrorMessages();
-            sprit.End();
+            spriteBatch.End();
             // The 3D models are drawn after the sprite batch ends, so they render on top of the
             // background and text. The sprite batch leaves depth testing off and alpha blending on;
             // the models need depth testing and opaque blending.
@@ -595,7 +590,7 @@ namespace Project.MainMenu
             {
                 ScreenEffect.AddScreen(new GameOver(0, !LoadMain.IsWhiteTurn));
                 this.GameOver = false;
-                LodingGame.IsActive = true;
+                LodingGame.isActive = true;
             }
         }
 
@@ -606,7 +601,7 @@ namespace Project.MainMenu
         {
             Texture2D ErrorBackGround = ScreenEffect.ErrorTexture;
             SpriteFont SpriteText = ScreenEffect.GetFontText;
-            Vector2 sizeOferror;
+            Vector2 errorSize;
             Viewport view = ScreenEffect.GraphicsDevice.Viewport;
             string name;
             if (ChessMain.CheatState == false && Robot.NewChange == true) //Drawing cheating Data
@@ -630,13 +625,13 @@ namespace Project.MainMenu
                     name = Project.MainMenuString.CheatingMessages.GeneralMessage;
                 }
 
-                sizeOferror = SpriteText.MeasureString(name);
+                errorSize = SpriteText.MeasureString(name);
                 int PositionX = view.X + 30;
                 int PositionY = view.Height - 140;
 
-                sprit.Draw(ErrorBackGround, new Rectangle(PositionX, PositionY, (int)sizeOferror.X + 10, (int)sizeOferror.Y + 70), Color.White);
-                sprit.DrawString(SpriteText, "Invalid Move!", new Vector2(PositionX + 10, PositionY + 4), Color.BlueViolet);
-                sprit.DrawString(SpriteText, name, new Vector2(PositionX + 10, PositionY + 25), Color.Black);
+                spriteBatch.Draw(ErrorBackGround, new Rectangle(PositionX, PositionY, (int)errorSize.X + 10, (int)errorSize.Y + 70), Color.White);
+                spriteBatch.DrawString(SpriteText, "Invalid Move!", new Vector2(PositionX + 10, PositionY + 4), Color.BlueViolet);
+                spriteBatch.DrawString(SpriteText, name, new Vector2(PositionX + 10, PositionY + 25), Color.Black);
             }
             else //Drawing Empty Chess boared Data
             {
@@ -659,11 +654,11 @@ namespace Project.MainMenu
                     {
                         name = Project.MainMenuString.CheatingMessages.Place; 
                     }
-                    sizeOferror = SpriteText.MeasureString(name);
+                    errorSize = SpriteText.MeasureString(name);
                     int PositionX = view.X + 40;
                     int PositionY = view.Height - 130;
-                    sprit.Draw(ErrorBackGround, new Rectangle(PositionX, PositionY, (int)sizeOferror.X + 14, (int)sizeOferror.Y + 70), Color.White);
-                    sprit.DrawString(SpriteText, name, new Vector2((view.X + 30) + 10, (view.Height - 128) + 4), Color.BlueViolet);
+                    spriteBatch.Draw(ErrorBackGround, new Rectangle(PositionX, PositionY, (int)errorSize.X + 14, (int)errorSize.Y + 70), Color.White);
+                    spriteBatch.DrawString(SpriteText, name, new Vector2((view.X + 30) + 10, (view.Height - 128) + 4), Color.BlueViolet);
                 }
             }
         }
@@ -673,64 +668,64 @@ namespace Project.MainMenu
         /// </summary>
         public void DrawTimers()
         {
-            sprit.DrawString(text, Project.MainMenuString.Strings.Human, new Vector2(50, 110), Color.White);
-            sprit.DrawString(text, Project.MainMenuString.Strings.Robot, new Vector2(150, 110), Color.Black);
+            spriteBatch.DrawString(textFont, Project.MainMenuString.Strings.Human, new Vector2(50, 110), Color.White);
+            spriteBatch.DrawString(textFont, Project.MainMenuString.Strings.Robot, new Vector2(150, 110), Color.Black);
             // Clocks run and are drawn only while play is active (IsActive false);
-            // Difficulty.UserTimer true turns them off.
-            if (IsActive == false)
+            // Difficulty.LevelMode true turns them off.
+            if (isActive == false)
             {
-                if (LoadMain.IsWhiteTurn == true && Difficulty.UserTimer != true)
+                if (LoadMain.IsWhiteTurn == true && Difficulty.LevelMode != true)
                 {
-                    // IsBeging restarts the clock once at the start of a turn and is then cleared,
+                    // IsBeginning restarts the clock once at the start of a turn and is then cleared,
                     // so the clock counts from that moment.
-                    if (Timers.IsBeging == true)
+                    if (Timers.IsBeginning == true)
                     {
-                        Timers.RestTimer();
-                        Timers.IsBeging = false;
+                        Timers.ResetTimer();
+                        Timers.IsBeginning = false;
                     }
                     // The clock turns red within 5 seconds of the limit; with a 60 s interval,
                     // that is from 55 s on.
                     if (Timers.Clock().TotalSeconds + 5 >= Difficulty.Timer_Interval.TotalSeconds)
                     {
-                        sprit.DrawString(text, Timers.Clock().Minutes + ":" + Timers.Clock().Seconds, new Vector2(50, 140), Color.Red);
+                        spriteBatch.DrawString(textFont, Timers.Clock().Minutes + ":" + Timers.Clock().Seconds, new Vector2(50, 140), Color.Red);
                     }
                     // Past the limit the game ends on this side's clock; CheckTimer shows the
                     // game-over screen on the next Update.
                     if (Timers.Clock().TotalSeconds <= Difficulty.Timer_Interval.TotalSeconds&&this.GameOver!=true)
                     {
                         // Drawn over the red text at the same spot, so it keeps the red near the limit.
-                        sprit.DrawString(text, Timers.Clock().Minutes + ":" + Timers.Clock().Seconds, new Vector2(50, 140), Timers.Clock().TotalSeconds + 5 >= Difficulty.Timer_Interval.TotalSeconds ? Color.Red : Color.White);
+                        spriteBatch.DrawString(textFont, Timers.Clock().Minutes + ":" + Timers.Clock().Seconds, new Vector2(50, 140), Timers.Clock().TotalSeconds + 5 >= Difficulty.Timer_Interval.TotalSeconds ? Color.Red : Color.White);
                     }
                     else if (this.GameOver != true)
                     {
                         this.GameOver = true;
-                        Timers.RestTimer();
-                        Timers.IsBeging = false;
+                        Timers.ResetTimer();
+                        Timers.IsBeginning = false;
                     }
                 }
-                else if (LoadMain.IsWhiteTurn == false && Difficulty.UserTimer != true)
+                else if (LoadMain.IsWhiteTurn == false && Difficulty.LevelMode != true)
                 {
-                    if (Timers.IsBeging == true)
+                    if (Timers.IsBeginning == true)
                     {
-                        Timers.RestTimer();
-                        Timers.IsBeging = false;
+                        Timers.ResetTimer();
+                        Timers.IsBeginning = false;
                     }
                     if (Timers.Clock().TotalSeconds + 5 >= Difficulty.Timer_Interval.TotalSeconds)
                     {
-                        sprit.DrawString(text, Timers.Clock().Minutes + ":" + Timers.Clock().Seconds, new Vector2(155, 140), Color.Red);
+                        spriteBatch.DrawString(textFont, Timers.Clock().Minutes + ":" + Timers.Clock().Seconds, new Vector2(155, 140), Color.Red);
                     }
                     else if (Timers.Clock().TotalSeconds + 5 <= Difficulty.Timer_Interval.TotalSeconds&&this.GameOver!=true)
                     {
 
-                        sprit.DrawString(text, Timers.Clock().Minutes + ":" + Timers.Clock().Seconds, new Vector2(155, 140), Color.White);
+                        spriteBatch.DrawString(textFont, Timers.Clock().Minutes + ":" + Timers.Clock().Seconds, new Vector2(155, 140), Color.White);
                     }
-                    // Black's timeout uses Difficulty.Get_MaxTimer, while its display uses
+                    // Black's timeout uses Difficulty.MaxTimer, while its display uses
                     // Timer_Interval.
-                    if (Timers.Clock().TotalSeconds > Difficulty.Get_MaxTimer&&this.GameOver!=true)
+                    if (Timers.Clock().TotalSeconds > Difficulty.MaxTimer&&this.GameOver!=true)
                     {
                         this.GameOver = true;
-                        Timers.RestTimer();
-                        Timers.IsBeging = false;
+                        Timers.ResetTimer();
+                        Timers.IsBeginning = false;
                     }
                 }
 
@@ -759,17 +754,17 @@ namespace Project.MainMenu
 
         }
 
-        private bool PossibleSquare(int row, int colm)
+        private bool PossibleSquare(int row, int column)
         {
-            bool re = false;
-            foreach (var v in ChessMain.Avaliable_Square)
+            bool found = false;
+            foreach (var v in ChessMain.AvailableSquares)
             {
                 // A value v is read as row 7 - v/16 and column 7 - v%16, so 35 gives row 5 and
                 // column 4. Remainders 8..15 give a negative column and never match.
-                if ((7 - (v / 16) == row) & (7 - (v % 16) == colm))
-                    re = true;
+                if ((7 - (v / 16) == row) & (7 - (v % 16) == column))
+                    found = true;
             }
-            return re;
+            return found;
         }
         /// <summary>
         /// Get Models and Draw them
@@ -782,23 +777,23 @@ namespace Project.MainMenu
                 {
                     // & evaluates PossibleSquare even when the list is empty; with no entries it
                     // returns false anyway.
-                    if (ChessMain.Avaliable_Square.Count > 0 & PossibleSquare(i, j))
+                    if (ChessMain.AvailableSquares.Count > 0 & PossibleSquare(i, j))
                     {
                         // This branch runs for every board square that is in the list, so the
                         // whole list is redrawn that many times per frame.
-                        var param = ChessMain.Avaliable_Square.ToArray();
+                        var param = ChessMain.AvailableSquares.ToArray();
                         int y = param[param.Length - 1];
                         int x = 7 - y / 16;
                         int z = 7 - (y) % 16;
-                        foreach (var Y in ChessMain.Avaliable_Square)
+                        foreach (var square in ChessMain.AvailableSquares)
                         {
-                            int ii = 7 - Y / 16;
-                            int jj = 7 - Y % 16;
-                            DrawAvailabeSquare(this.Squares[ii, jj].Model, this.Squares[ii, jj].WorldTransforms, this.Squares[ii, jj].AbsoluteBoneTransforms, true);
+                            int ii = 7 - square / 16;
+                            int jj = 7 - square % 16;
+                            DrawAvailableSquare(this.Squares[ii, jj].Model, this.Squares[ii, jj].WorldTransforms, this.Squares[ii, jj].AbsoluteBoneTransforms, true);
                         }
-                        // The last entry of Avaliable_Square is drawn again with the second fog
+                        // The last entry of AvailableSquares is drawn again with the second fog
                         // colour after all entries were drawn blue, so it stands out.
-                        DrawAvailabeSquare(this.Squares[x, z].Model, this.Squares[x, z].WorldTransforms, this.Squares[x, z].AbsoluteBoneTransforms, false);
+                        DrawAvailableSquare(this.Squares[x, z].Model, this.Squares[x, z].WorldTransforms, this.Squares[x, z].AbsoluteBoneTransforms, false);
                     }
                     else
                     {
@@ -811,16 +806,16 @@ namespace Project.MainMenu
             {
                 for (int j = 0; j < 8; j++)
                 {
-                    DrawModel(Pawns[i, j].Model, Pawns[i, j].WorldTransforms, Pawns[i, j].AbsoulateBoneTransforms);
+                    DrawModel(Pawns[i, j].Model, Pawns[i, j].WorldTransforms, Pawns[i, j].AbsoluteBoneTransforms);
                 }
                 for (int j = 0; j < 2; j++)
                 {
-                    DrawModel(Knights[i, j].Model, Knights[i, j].WorldTransforms, Knights[i, j].AbsoulateBoneTransforms);
-                    DrawModel(Bishops[i, j].Model, Bishops[i, j].WorldTransforms, Bishops[i, j].AbsoulateBoneTransforms);
-                    DrawModel(Rooks[i, j].Model, Rooks[i, j].WorldTransforms, Rooks[i, j].AbsoulateBoneTransforms);
+                    DrawModel(Knights[i, j].Model, Knights[i, j].WorldTransforms, Knights[i, j].AbsoluteBoneTransforms);
+                    DrawModel(Bishops[i, j].Model, Bishops[i, j].WorldTransforms, Bishops[i, j].AbsoluteBoneTransforms);
+                    DrawModel(Rooks[i, j].Model, Rooks[i, j].WorldTransforms, Rooks[i, j].AbsoluteBoneTransforms);
                 }
-                DrawModel(Kings[i, 0].Model, Kings[i, 0].WorldTransforms, Kings[i, 0].AbsoulateBoneTransforms);
-                DrawModel(Queens[i, 0].Model, Queens[i, 0].WorldTransforms, Queens[i, 0].AbsoulateBoneTransforms);
+                DrawModel(Kings[i, 0].Model, Kings[i, 0].WorldTransforms, Kings[i, 0].AbsoluteBoneTransforms);
+                DrawModel(Queens[i, 0].Model, Queens[i, 0].WorldTransforms, Queens[i, 0].AbsoluteBoneTransforms);
             }
         }
         /// <summary>
@@ -849,7 +844,7 @@ namespace Project.MainMenu
                 mesh.Draw();
             }
         }
-        private void DrawAvailabeSquare(Model model, Matrix worldTransform, Matrix[] absoluteBoneTransforms, bool color)
+        private void DrawAvailableSquare(Model model, Matrix worldTransform, Matrix[] absoluteBoneTransforms, bool color)
         {
             foreach (ModelMesh mesh in model.Meshes)
             {
@@ -903,18 +898,18 @@ namespace Project.MainMenu
         {
             try
             {
-                if (LodingGame.Pressed == true && LodingGame.ISActive == false)
+                if (LodingGame.Pressed == true && LodingGame.IsActive == false)
                 {
                     // Cleared before the key is passed on, so each key is handled once, even one
                     // that throws.
                     LodingGame.Pressed = false;
-                    ChessMain.GetInput(LodingGame.key);
+                    ChessMain.GetInput(LodingGame.pendingKey);
                     // Only an accepted move (CheatState and NewChange both true) updates picking
                     // and animation. CheatState false with NewChange true is the state
                     // DrawErrorMessages shows as an invalid move.
                     if (ChessMain.CheatState == true && Robot.NewChange == true)
                     {
-                        MakeAmove(gametime);
+                        MakeAMove(gametime);
                     }
                     LodingGame.Key = "";
                 }
@@ -931,7 +926,7 @@ namespace Project.MainMenu
         /// <param name="gametime"></param>
         private void PromotionUpdate(GameTime gametime)
         {
-            if (Prom.IsPromotion == true)
+            if (promotion.IsPromotion == true)
             {
                 switch (PromotionScreen.MoveNameSelected)
                 {
@@ -950,17 +945,17 @@ namespace Project.MainMenu
                 }
 
                 // Setting both flags and a fresh start time releases the move held back in
-                // MakeAmove, so the promoted piece animates from this frame.
+                // MakeAMove, so the promoted piece animates from this frame.
                 ChessManPicked = true;
                 ForceToMove = Force.Pawn;
-                SquarePikced = true;
-                Prom.IsPromotion = false;
+                SquarePicked = true;
+                promotion.IsPromotion = false;
                 ChessMain.PromotionCheck = false;
-                TimeLost = (float)gametime.TotalGameTime.TotalSeconds;
+                AnimationStart = (float)gametime.TotalGameTime.TotalSeconds;
             }
-            else if (obj.RobotPromotion == true)
+            else if (robot.RobotPromotion == true)
             {
-                switch (obj.RobotPromotionPiece)
+                switch (robot.RobotPromotionPiece)
                 {
                     case "Queen":
                         PawnNewForce = Force.Queen;
@@ -977,9 +972,9 @@ namespace Project.MainMenu
                 }
                 ForceToMove = Force.Pawn;
                 ChessManPicked = true;
-                SquarePikced = true;
-                obj.RobotPromotion = false;
-                TimeLost = (float)gametime.TotalGameTime.TotalSeconds;
+                SquarePicked = true;
+                robot.RobotPromotion = false;
+                AnimationStart = (float)gametime.TotalGameTime.TotalSeconds;
             }
         }
 
@@ -987,7 +982,7 @@ namespace Project.MainMenu
         /// Get input from KeyBorad in order to to show avialbale moves for the selected ChessMan
         /// </summary>
         /// <param name="gametime"></param>
-        private void MakeAmove(GameTime gametime)
+        private void MakeAMove(GameTime gametime)
         {
             UpdatePicking();
             // While a promotion choice is pending, PawnNewForce is not Pawn. Picks and
@@ -1011,7 +1006,7 @@ namespace Project.MainMenu
                                     case Force.Pawn:
                                         CurrentPosition = Pawns[SelectedI, SelectedJ].WorldTransforms.Translation;
                                         if (Pawns[SelectedI, SelectedJ].Force != Force.Pawn)
-                                            NotaPawn = true;
+                                            NotAPawn = true;
                                         ForceToMove = Force.Pawn;
                                         break;
                                     case Force.Knight:
@@ -1062,7 +1057,7 @@ namespace Project.MainMenu
                         JtoMove = SelectedJ;
                         // The chessman counts as picked only when ChessMain reported at least one
                         // square it can reach.
-                        if (ChessMain.Avaliable_Square.Count > 0)
+                        if (ChessMain.AvailableSquares.Count > 0)
                             ChessManPicked = true;
                     }
                 }
@@ -1071,29 +1066,29 @@ namespace Project.MainMenu
                 //If there is no square selected for moving
                 else if (SelectedForce == null && PawnNewForce == Force.Pawn)
                 {
-                    // With a promotion pending, the destination is held back (SquarePikced false).
+                    // With a promotion pending, the destination is held back (SquarePicked false).
                     // PromotionUpdate sets both flags and the start time once the new piece is
                     // known.
-                    if ((ChessMain.PromotionCheck == true || obj.RobotPromotion == true))
+                    if ((ChessMain.PromotionCheck == true || robot.RobotPromotion == true))
                     {
-                        SquarePikced = false;
+                        SquarePicked = false;
                     }
                     else
                     {
                         ChessManPicked = true;
-                        SquarePikced = true;
+                        SquarePicked = true;
                     }
                     var OldBox = Chessboard[SelectedI, SelectedJ];
                     // On a capture, the piece recorded on the destination square is found through
                     // its ForceI/ForceJ slot. It is moved far outside the board (which spans
                     // 0..140) instead of removed, so every array slot stays valid and DrawModel
                     // still draws all 32.
-                    if (LoadMain.IsKilled == true || obj.BlackKill == true)
+                    if (LoadMain.IsKilled == true || robot.BlackKill == true)
                     {
                         int ii = Chessboard[SelectedI, SelectedJ].ForceI;
                         int jj = Chessboard[SelectedI, SelectedJ].ForceJ;
                         LoadMain.IsKilled = false;
-                        obj.BlackKill = false;
+                        robot.BlackKill = false;
                         switch (Chessboard[SelectedI, SelectedJ].Force)
                         {
                             case Force.Pawn:
@@ -1130,7 +1125,7 @@ namespace Project.MainMenu
                     DestinationPosition.Y = CurrentPosition.Y;
                     DestinationPosition.Z = SelectedJ * 20;
                     // Start time for Animation_Move; the move lasts one second from here.
-                    TimeLost = (float)gametime.TotalGameTime.TotalSeconds;
+                    AnimationStart = (float)gametime.TotalGameTime.TotalSeconds;
                 }
             }
         }
@@ -1141,33 +1136,33 @@ namespace Project.MainMenu
         /// <param name="gametime"></param>
         private void Animation_Move(GameTime gametime)
         {
-            if (ChessManPicked == true && SquarePikced == true)
+            if (ChessManPicked == true && SquarePicked == true)
             {
                 float duration = 1;
-                // time runs from 0 to 1 over duration seconds since TimeLost; 0.25 s after the
+                // time runs from 0 to 1 over duration seconds since AnimationStart; 0.25 s after the
                 // start, the piece is a quarter of the way there.
-                float time = (float)(gametime.TotalGameTime.TotalSeconds - TimeLost) / duration;
+                float time = (float)(gametime.TotalGameTime.TotalSeconds - AnimationStart) / duration;
 
                 // Once past 1, the board is committed and the turn handed over; the switch below
                 // puts the model on its destination, and then the move's state is cleared.
                 if (time > 1)
                 {
                     // Side index 1 converts to true, which is white.
-                    bool iswhite = Convert.ToBoolean(ItoMove);
-                    UpdateChessBoard(ForceToMove.Value, CurrentPosition, DestinationPosition, iswhite, ItoMove.Value, JtoMove.Value);
+                    bool isWhite = Convert.ToBoolean(ItoMove);
+                    UpdateChessBoard(ForceToMove.Value, CurrentPosition, DestinationPosition, isWhite, ItoMove.Value, JtoMove.Value);
                     // After a castle the turn may stay with the same side. It flips only for some
                     // of the robot's or ChessMain's target values, and ChessMain.Castle is cleared
                     // only when it flips, so one castle can run as two animated moves before the
                     // turn passes.
-                    if (((game.MoveHistory.Last.Description.ToString() == "O-O") || (game.MoveHistory.Last.Description.ToString() == "O-O-O")))
+                    if (((game.MoveHistory.Last.Description == "O-O") || (game.MoveHistory.Last.Description == "O-O-O")))
                     {
-                        if (obj.get_ToO == 117 || obj.get_ToO == 115)
+                        if (robot.OtherToSquare == 117 || robot.OtherToSquare == 115)
                         {
                             isWhitePlay = isWhitePlay;
                         }
-                        else if (obj.get_FromO != -1 || obj.get_FromO == -1)
+                        else if (robot.OtherFromSquare != -1 || robot.OtherFromSquare == -1)
                             isWhitePlay = !isWhitePlay;
-                        if (obj.get_To == 118 || obj.get_To == 113)
+                        if (robot.ToSquare == 118 || robot.ToSquare == 113)
                         {
                             isWhitePlay = !isWhitePlay;
                         }
@@ -1189,7 +1184,7 @@ namespace Project.MainMenu
                             isWhitePlay = !isWhitePlay;
                     time = 1;
                     ChessManPicked = false;
-                    SquarePikced = false;
+                    SquarePicked = false;
                     FightCase = false;
                 }
                 //Animation 
@@ -1215,7 +1210,7 @@ namespace Project.MainMenu
                         Kings[ItoMove.Value, JtoMove.Value].WorldTransforms = Matrix.CreateTranslation(vector);
                         break;
                 }
-                if (SquarePikced == false)
+                if (SquarePicked == false)
                 {
                     ForceToMove = null;
                     CurrentPosition = Vector3.Zero;
@@ -1283,12 +1278,12 @@ namespace Project.MainMenu
                 }
                 // Rebuilt after the model swap because the new model may have a different bone
                 // count than the pawn model.
-                Pawns[Imoved, Jmoved].AbsoulateBoneTransforms = new Matrix[Pawns[Imoved, Jmoved].Model.Bones.Count];
-                Pawns[Imoved, Jmoved].Model.CopyAbsoluteBoneTransformsTo(Pawns[Imoved, Jmoved].AbsoulateBoneTransforms);
-                // The piece stays in the Pawns array and only its Force changes; MakeAmove checks
-                // that Force to set NotaPawn.
+                Pawns[Imoved, Jmoved].AbsoluteBoneTransforms = new Matrix[Pawns[Imoved, Jmoved].Model.Bones.Count];
+                Pawns[Imoved, Jmoved].Model.CopyAbsoluteBoneTransformsTo(Pawns[Imoved, Jmoved].AbsoluteBoneTransforms);
+                // The piece stays in the Pawns array and only its Force changes; MakeAMove checks
+                // that Force to set NotAPawn.
                 Pawns[Imoved, Jmoved].Force = PawnNewForce;
-                // Reset to Pawn so MakeAmove, which only runs while PawnNewForce is Pawn, accepts
+                // Reset to Pawn so MakeAMove, which only runs while PawnNewForce is Pawn, accepts
                 // the next selection.
                 PawnNewForce = Force.Pawn;
             }
@@ -1303,52 +1298,52 @@ namespace Project.MainMenu
         /// </summary>
         private void UpdatePicking()
         {
-            string piecename = ChessMain.Piece_Name;
+            string pieceName = ChessMain.Piece_Name;
             int src = 0;
-            int placE = 0;
-            int srcEx = 0;
-            int placEx = 0;
-            int SEx = ChessMain.WhitePick;
-            int Plex = ChessMain.WhitePlace;
+            int place = 0;
+            int otherSource = 0;
+            int otherPlace = 0;
+            int whitePick = ChessMain.WhitePick;
+            int whitePlace = ChessMain.WhitePlace;
             // On black's turn with a valid robot move, the piece and squares come from the robot
             // instead of ChessMain.
-            if (isWhitePlay == false && obj.get_Valid)
+            if (isWhitePlay == false && robot.IsValid)
             {
-                if ((game.MoveHistory.Last.Description.ToString() == Convert.ToString("O-O")) || (game.MoveHistory.Last.Description.ToString() == Convert.ToString("O-O-O")))
+                if ((game.MoveHistory.Last.Description == "O-O") || (game.MoveHistory.Last.Description == "O-O-O"))
                 {
-                    src = obj.get_From;
-                    srcEx = obj.get_FromO;
-                    if (srcEx == 112)
-                        piecename = obj.get_Piece;
-                    else if (srcEx == 119)
-                        piecename = obj.get_Piece;
+                    src = robot.FromSquare;
+                    otherSource = robot.OtherFromSquare;
+                    if (otherSource == 112)
+                        pieceName = robot.MovedPiece;
+                    else if (otherSource == 119)
+                        pieceName = robot.MovedPiece;
                     else
-                        piecename = obj.get_Piece;
-                    placE = obj.get_To;
-                    placEx = obj.get_ToO;
-                    if (placEx == 117)
-                        placE = placEx;
+                        pieceName = robot.MovedPiece;
+                    place = robot.ToSquare;
+                    otherPlace = robot.OtherToSquare;
+                    if (otherPlace == 117)
+                        place = otherPlace;
                 }
                 else
                 {
-                    piecename = obj.get_Piece;
-                    src = obj.get_From;
-                    placE = obj.get_To;
+                    pieceName = robot.MovedPiece;
+                    src = robot.FromSquare;
+                    place = robot.ToSquare;
                 }
             }
             #region switch
-            switch (piecename)
+            switch (pieceName)
             {
                 // Pawn numbers run opposite to the array: WhitePawn1 gets slot 8 - 1 = 7 and
                 // WhitePawn8 gets slot 0.
-                case "WhitePawn1": SelectedI = 1; SelectedJ = 8 - Convert.ToInt16(piecename[piecename.Length - 1].ToString()); SelectedForce = Force.Pawn; break;
-                case "WhitePawn2": SelectedI = 1; SelectedJ = 8 - Convert.ToInt16(piecename[piecename.Length - 1].ToString()); SelectedForce = Force.Pawn; break;
-                case "WhitePawn3": SelectedI = 1; SelectedJ = 8 - Convert.ToInt16(piecename[piecename.Length - 1].ToString()); SelectedForce = Force.Pawn; break;
-                case "WhitePawn4": SelectedI = 1; SelectedJ = 8 - Convert.ToInt16(piecename[piecename.Length - 1].ToString()); SelectedForce = Force.Pawn; break;
-                case "WhitePawn5": SelectedI = 1; SelectedJ = 8 - Convert.ToInt16(piecename[piecename.Length - 1].ToString()); SelectedForce = Force.Pawn; break;
-                case "WhitePawn6": SelectedI = 1; SelectedJ = 8 - Convert.ToInt16(piecename[piecename.Length - 1].ToString()); SelectedForce = Force.Pawn; break;
-                case "WhitePawn7": SelectedI = 1; SelectedJ = 8 - Convert.ToInt16(piecename[piecename.Length - 1].ToString()); SelectedForce = Force.Pawn; break;
-                case "WhitePawn8": SelectedI = 1; SelectedJ = 8 - Convert.ToInt16(piecename[piecename.Length - 1].ToString()); SelectedForce = Force.Pawn; break;
+                case "WhitePawn1": SelectedI = 1; SelectedJ = 8 - Convert.ToInt16(pieceName[pieceName.Length - 1].ToString()); SelectedForce = Force.Pawn; break;
+                case "WhitePawn2": SelectedI = 1; SelectedJ = 8 - Convert.ToInt16(pieceName[pieceName.Length - 1].ToString()); SelectedForce = Force.Pawn; break;
+                case "WhitePawn3": SelectedI = 1; SelectedJ = 8 - Convert.ToInt16(pieceName[pieceName.Length - 1].ToString()); SelectedForce = Force.Pawn; break;
+                case "WhitePawn4": SelectedI = 1; SelectedJ = 8 - Convert.ToInt16(pieceName[pieceName.Length - 1].ToString()); SelectedForce = Force.Pawn; break;
+                case "WhitePawn5": SelectedI = 1; SelectedJ = 8 - Convert.ToInt16(pieceName[pieceName.Length - 1].ToString()); SelectedForce = Force.Pawn; break;
+                case "WhitePawn6": SelectedI = 1; SelectedJ = 8 - Convert.ToInt16(pieceName[pieceName.Length - 1].ToString()); SelectedForce = Force.Pawn; break;
+                case "WhitePawn7": SelectedI = 1; SelectedJ = 8 - Convert.ToInt16(pieceName[pieceName.Length - 1].ToString()); SelectedForce = Force.Pawn; break;
+                case "WhitePawn8": SelectedI = 1; SelectedJ = 8 - Convert.ToInt16(pieceName[pieceName.Length - 1].ToString()); SelectedForce = Force.Pawn; break;
                 // Slot 0 of the rook, knight and bishop arrays is the King's-side piece, in
                 // columns 0..2 next to the king in column 3. Slot 1 is the Queen's-side piece, in
                 // columns 5..7.
@@ -1360,14 +1355,14 @@ namespace Project.MainMenu
                 case "WhiteKingsBishop": SelectedI = 1; SelectedJ = 0; SelectedForce = Force.Bishop; break;
                 case "WhiteQueen": SelectedI = 1; SelectedJ = 0; SelectedForce = Force.Queen; break;
                 case "WhiteKing": SelectedI = 1; SelectedJ = 0; SelectedForce = Force.King; break;
-                case "BlackPawn1": SelectedI = 0; SelectedJ = 8 - Convert.ToInt16(piecename[piecename.Length - 1].ToString()); SelectedForce = Force.Pawn; break;
-                case "BlackPawn2": SelectedI = 0; SelectedJ = 8 - Convert.ToInt16(piecename[piecename.Length - 1].ToString()); SelectedForce = Force.Pawn; break;
-                case "BlackPawn3": SelectedI = 0; SelectedJ = 8 - Convert.ToInt16(piecename[piecename.Length - 1].ToString()); SelectedForce = Force.Pawn; break;
-                case "BlackPawn4": SelectedI = 0; SelectedJ = 8 - Convert.ToInt16(piecename[piecename.Length - 1].ToString()); SelectedForce = Force.Pawn; break;
-                case "BlackPawn5": SelectedI = 0; SelectedJ = 8 - Convert.ToInt16(piecename[piecename.Length - 1].ToString()); SelectedForce = Force.Pawn; break;
-                case "BlackPawn6": SelectedI = 0; SelectedJ = 8 - Convert.ToInt16(piecename[piecename.Length - 1].ToString()); SelectedForce = Force.Pawn; break;
-                case "BlackPawn7": SelectedI = 0; SelectedJ = 8 - Convert.ToInt16(piecename[piecename.Length - 1].ToString()); SelectedForce = Force.Pawn; break;
-                case "BlackPawn8": SelectedI = 0; SelectedJ = 8 - Convert.ToInt16(piecename[piecename.Length - 1].ToString()); SelectedForce = Force.Pawn; break;
+                case "BlackPawn1": SelectedI = 0; SelectedJ = 8 - Convert.ToInt16(pieceName[pieceName.Length - 1].ToString()); SelectedForce = Force.Pawn; break;
+                case "BlackPawn2": SelectedI = 0; SelectedJ = 8 - Convert.ToInt16(pieceName[pieceName.Length - 1].ToString()); SelectedForce = Force.Pawn; break;
+                case "BlackPawn3": SelectedI = 0; SelectedJ = 8 - Convert.ToInt16(pieceName[pieceName.Length - 1].ToString()); SelectedForce = Force.Pawn; break;
+                case "BlackPawn4": SelectedI = 0; SelectedJ = 8 - Convert.ToInt16(pieceName[pieceName.Length - 1].ToString()); SelectedForce = Force.Pawn; break;
+                case "BlackPawn5": SelectedI = 0; SelectedJ = 8 - Convert.ToInt16(pieceName[pieceName.Length - 1].ToString()); SelectedForce = Force.Pawn; break;
+                case "BlackPawn6": SelectedI = 0; SelectedJ = 8 - Convert.ToInt16(pieceName[pieceName.Length - 1].ToString()); SelectedForce = Force.Pawn; break;
+                case "BlackPawn7": SelectedI = 0; SelectedJ = 8 - Convert.ToInt16(pieceName[pieceName.Length - 1].ToString()); SelectedForce = Force.Pawn; break;
+                case "BlackPawn8": SelectedI = 0; SelectedJ = 8 - Convert.ToInt16(pieceName[pieceName.Length - 1].ToString()); SelectedForce = Force.Pawn; break;
                 case "BlackQueensRook": SelectedI = 0; SelectedJ = 1; SelectedForce = Force.Rook; break;
                 case "BlackKingsRook": SelectedI = 0; SelectedJ = 0; SelectedForce = Force.Rook; break;
                 case "BlackQueensKnight": SelectedI = 0; SelectedJ = 1; SelectedForce = Force.Knight; break;
@@ -1377,33 +1372,33 @@ namespace Project.MainMenu
                 case "BlackKing": SelectedI = 0; SelectedJ = 0; SelectedForce = Force.King; break;
                 case "BlackQueen": SelectedI = 0; SelectedJ = 0; SelectedForce = Force.Queen; break;
                 // Any other name means the key named a destination square. SelectedForce is
-                // cleared so MakeAmove takes its destination branch, and the square is decoded
+                // cleared so MakeAMove takes its destination branch, and the square is decoded
                 // with the same 7 - v/16, 7 - v%16 rule as PossibleSquare.
                 default:
-                    if (Convert.ToBoolean(SelectedI) == false && obj.get_Valid)
+                    if (Convert.ToBoolean(SelectedI) == false && robot.IsValid)
                     {
-                        if (game.MoveHistory.Last.Description.ToString() == Convert.ToString("O-O"))
+                        if (game.MoveHistory.Last.Description == "O-O")
                         {
-                            SelectedI = 7 - (placE / 16);
-                            SelectedJ = 7 - (placE % 16);
+                            SelectedI = 7 - (place / 16);
+                            SelectedJ = 7 - (place % 16);
                         }
-                        else if (game.MoveHistory.Last.Description.ToString() == Convert.ToString("O-O-O"))
+                        else if (game.MoveHistory.Last.Description == "O-O-O")
                         {
                             SelectedI = 0;
                             SelectedJ = 7;
                         }
                         else
                         {
-                            SelectedI = 7 - (placE / 16);
-                            SelectedJ = 7 - (placE % 16);
+                            SelectedI = 7 - (place / 16);
+                            SelectedJ = 7 - (place % 16);
                         }
                         SelectedForce = null;
                     }
                     else
                     {
                         SelectedForce = null;
-                        SelectedI = 7 - (Plex / 16);
-                        SelectedJ = 7 - (Plex % 16);
+                        SelectedI = 7 - (whitePlace / 16);
+                        SelectedJ = 7 - (whitePlace % 16);
                     }
                     break;
 
@@ -1423,14 +1418,14 @@ namespace Project.MainMenu
             // 40.
             decimal D = Convert.ToDecimal(f) / 10;
             decimal d = Math.Round(D);
-            return (float)(d *(decimal) 10);
+            return (float)(d * 10);
         }
         private int Conv(string str)
         {
             int x = 0;
             // Empty or "n"-prefixed text gives 0; a leading "i" is stripped before parsing, so
             // "i12" gives 12.
-            if (str.Length > 0 && str[0] != Convert.ToChar("n"))
+            if (str.Length > 0 && str[0] != 'n')
             {
                 string d = str[0].ToString();
                 if (d.Equals("i"))

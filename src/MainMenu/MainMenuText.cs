@@ -61,10 +61,10 @@ namespace Project.MainMenu
 
         public override void Draw(GameTime gameTime)
         {
-            SpriteBatch spriteBatch = ScreenEffect.GetSpritBatch;
+            SpriteBatch spriteBatch = ScreenEffect.GetSpriteBatch;
             Viewport viewport = ScreenEffect.GraphicsDevice.Viewport;
             spriteBatch.Begin();
-            spriteBatch.DrawString(ScreenEffect.GetSpritFont, title, new Vector2(50, 30), Color.White);
+            spriteBatch.DrawString(ScreenEffect.GetSpriteFont, title, new Vector2(50, 30), Color.White);
             for (int i = 0; i < menuTexts.Count; i++)
                 menuTexts[i].Draw(gameTime, this, i, true, new Vector2(viewport.Width / 2, 260 + i * 45), selected);
             spriteBatch.End();

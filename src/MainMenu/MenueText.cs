@@ -16,11 +16,11 @@ namespace Project.MainMenu
         #region fields
         string text;
         ScreenEffect Screen;
-        SpriteBatch sprit;
+        SpriteBatch spriteBatch;
         SpriteFont font;
         Texture2D shadow;
         Viewport view;
-        bool IsAboutAcitve=false;     
+        bool isAboutActive=false;     
         #endregion 
 
         #region Events
@@ -38,8 +38,8 @@ namespace Project.MainMenu
         #region property
         public bool AboutActive
         {
-            get { return IsAboutAcitve; }
-            set { IsAboutAcitve = value; }
+            get { return isAboutActive; }
+            set { isAboutActive = value; }
         }
 
         public string Text
@@ -80,14 +80,14 @@ namespace Project.MainMenu
         /// <summary>
         /// Draws the menu entry. This can be overridden to customize the appearance.
         /// </summary>
-        public virtual void Draw(GameTime gametime,MainMenuText screen, int index, bool isSelect,Vector2 Position,int Selected)
+        public virtual void Draw(GameTime gametime,MainMenuText screen, int index, bool isSelect,Vector2 Position,int selectedIndex)
         {
             
             // The screen objects are fetched again on every draw rather than kept from the
             // constructor, so each call uses whatever the passed screen holds at that moment.
             Screen = screen.ScreenEffect;
-            sprit = Screen.GetSpritBatch;  
-            font = screen.ScreenEffect.GetSpritFont; 
+            spriteBatch = Screen.GetSpriteBatch;  
+            font = screen.ScreenEffect.GetSpriteFont; 
             shadow = screen.ScreenEffect.GetShadow;
             view = screen.ScreenEffect.GraphicsDevice.Viewport; 
 
@@ -96,14 +96,14 @@ namespace Project.MainMenu
             // Each coordinate passes through Convert.ToInt16, so a position or text size outside
             // -32768..32767 throws OverflowException, and fractions round to even (10.5 becomes
             // 10, 11.5 becomes 12).
-            Rectangle blank = new Rectangle((int)Convert.ToInt16(Position.X), (int)Convert.ToInt16(Position.Y), (int)Convert.ToInt16(size.X), (int)Convert.ToInt16(size.Y));
+            Rectangle bounds = new Rectangle(Convert.ToInt16(Position.X), Convert.ToInt16(Position.Y), Convert.ToInt16(size.X), Convert.ToInt16(size.Y));
 
             // The highlight needs both conditions: the entry's index must equal the selected
             // index, and isSelect must be true. Otherwise only the text is drawn.
-            if (index == Selected)
+            if (index == selectedIndex)
                 {
                     if (isSelect)
-                        sprit.Draw(shadow, blank, Color.White);
+                        spriteBatch.Draw(shadow, bounds, Color.White);
 
                 }
 
@@ -111,9 +111,9 @@ namespace Project.MainMenu
             // The back entry is picked out by comparing its text to Strings.Main_back, so it turns
             // red only while the two strings match exactly.
             if (text == Strings.Main_back)
-                sprit.DrawString(font, text, Position, Color.Red);
+                spriteBatch.DrawString(font, text, Position, Color.Red);
             else
-                sprit.DrawString(font, text, Position, Color.White);
+                spriteBatch.DrawString(font, text, Position, Color.White);
 
         }
       

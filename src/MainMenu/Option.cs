@@ -14,7 +14,7 @@ using Project.MainMenuString;
 namespace Project.MainMenu
 {
     /// <summary>
-    /// Options screen. Level selects level mode (true) or countdown mode (false), and the values
+    /// Options screen. levelMode selects level mode (true) or countdown mode (false), and the values
     /// are written to XML whenever the screen is left.
     /// </summary>
     class Option : MainMenuText
@@ -23,18 +23,18 @@ namespace Project.MainMenu
 
         #region Filed
         private int level=1,time=15;
-        private string Answer="",Led_answer="Yes";
-        private bool Level=true;
+        private string Answer="",ledAnswer="Yes";
+        private bool levelMode=true;
         /// <summary>
         /// Countdown length runs from 60 to 300 seconds in 5-second steps, so there are 48 steps
         /// from the lowest to the highest value.
         /// </summary>
         private TimeSpan timer = new TimeSpan(0, 0, 60);
-        private TimeSpan temp = new TimeSpan(0, 0,5);
+        private TimeSpan step = new TimeSpan(0, 0,5);
         #endregion
 
 
-        public Option(MainMenuText mainmenu):base(Strings.Main_Option)
+        public Option(MainMenuText mainMenu):base(Strings.Main_Option)
         {
             MenueText back = new MenueText(Strings.Main_back);
             MenueText level = new MenueText(Strings.Option_level);
@@ -49,8 +49,8 @@ namespace Project.MainMenu
             // screen.
             back.Selected+=new EventHandler<EventArgs>(SaveOptionsData);
             back.Selected+=new EventHandler<EventArgs>(OnExit);
-            Next.Selected+=new EventHandler<EventArgs>(increment);
-            prev.Selected+=new EventHandler<EventArgs>(Decrment);
+            Next.Selected+=new EventHandler<EventArgs>(Increment);
+            prev.Selected+=new EventHandler<EventArgs>(Decrement);
             yes.Selected+=new EventHandler<EventArgs>(YES);
             no.Selected+=new EventHandler<EventArgs>(NO);
             Ledyes.Selected+=new EventHandler<EventArgs>(LED_YES);
@@ -87,11 +87,11 @@ namespace Project.MainMenu
             wr.WriteStartDocument();
             wr.WriteStartElement("ChessPlayingRobotOptions");
             // The bool is written as "True" or "False"; "True" means level mode.
-            wr.WriteElementString("LevelOrCustom","" +Level);
+            wr.WriteElementString("LevelOrCustom","" +levelMode);
             wr.WriteElementString("LevelNumber",""+level);
             // Seconds are written as a number, e.g. the default 60 gives "60".
             wr.WriteElementString("TimeCounter",""+timer.TotalSeconds);
-            wr.WriteElementString("LEDAnswer",Led_answer);
+            wr.WriteElementString("LEDAnswer",ledAnswer);
 
             wr.WriteEndElement();
             wr.WriteEndDocument();
@@ -136,7 +136,7 @@ namespace Project.MainMenu
         /// </summary>
         public void TrueLevel(object sender,EventArgs e)
         {
-            Level = !Level;
+            levelMode = !levelMode;
         }
 
         public override void LoadContent()
@@ -147,12 +147,12 @@ namespace Project.MainMenu
 
         public void LED_YES(object sender, EventArgs e)
         {
-            Led_answer = "Yes";
+            ledAnswer = "Yes";
         }
 
         public void LED_NO(object sender, EventArgs e)
         {
-            Led_answer = "No";
+            ledAnswer = "No";
         }
         public void YES(object sender, EventArgs e)
         {
@@ -170,9 +170,9 @@ namespace Project.MainMenu
         /// Level is capped at 16; the timer stops at 300 seconds because the check happens before
         /// adding 5.
         /// </summary>
-        public void increment(object sender, EventArgs e)
+        public void Increment(object sender, EventArgs e)
         {
-            if (Level)
+            if (levelMode)
             {
                 if (level < 16)
                     level++;
@@ -181,15 +181,15 @@ namespace Project.MainMenu
                 if (timer.TotalSeconds < 300)
                 {
                     time += 5;
-                    timer += temp;
+                    timer += step;
                 }
         }
         /// <summary>
         /// Level stops at 1 and the timer at 60 seconds.
         /// </summary>
-        public void Decrment(object sender, EventArgs e)
+        public void Decrement(object sender, EventArgs e)
         {
-            if (Level)
+            if (levelMode)
             {
                 if (level > 1)
                     level--;
@@ -197,44 +197,44 @@ namespace Project.MainMenu
             else
                 if (timer.TotalSeconds > 60)
                 {
-                    timer -= temp;
+                    timer -= step;
                 }
         }
         #endregion
         public override void Draw(GameTime gameTime)
         {
-            SpriteBatch SpritBatch = ScreenEffect.GetSpritBatch;
+            SpriteBatch spriteBatch = ScreenEffect.GetSpriteBatch;
             Texture2D BackGround = ScreenEffect.GetAboutBackground;
             Texture2D ShadowT = ScreenEffect.GetShadow;
-            SpriteFont Font = ScreenEffect.GetSpritFont;
+            SpriteFont Font = ScreenEffect.GetSpriteFont;
             Viewport viewport = ScreenEffect.GraphicsDevice.Viewport;
-            SpritBatch.Begin();
-            SpritBatch.Draw(BackGround, new Rectangle(0, 0,
+            spriteBatch.Begin();
+            spriteBatch.Draw(BackGround, new Rectangle(0, 0,
                 viewport.Width, viewport.Height),
                 Color.White);
             // Two separator bars, 5 pixels high and inset 50 pixels on each side, frame the option
             // lines.
-            SpritBatch.Draw(ShadowT, new Rectangle(50, 110,
+            spriteBatch.Draw(ShadowT, new Rectangle(50, 110,
                    viewport.Width-100, 5),
                    Color.White);
-            SpritBatch.Draw(ShadowT, new Rectangle(50, viewport.Height-60,
+            spriteBatch.Draw(ShadowT, new Rectangle(50, viewport.Height-60,
                    viewport.Width-100, 5),
                    Color.White);
-            SpritBatch.DrawString(Font, "Do you want to Play in Level mode or Countdown Mode", new Vector2(50, 130), Color.Turquoise);
-            if (Level)
+            spriteBatch.DrawString(Font, "Do you want to Play in Level mode or Countdown Mode", new Vector2(50, 130), Color.Turquoise);
+            if (levelMode)
             {
-                SpritBatch.DrawString(Font, Strings.Option_level, new Vector2(50, 170), Color.White);
-                SpritBatch.DrawString(Font, Convert.ToString(level), new Vector2(viewport.Width - 130, 170), Color.Turquoise);
+                spriteBatch.DrawString(Font, Strings.Option_level, new Vector2(50, 170), Color.White);
+                spriteBatch.DrawString(Font, Convert.ToString(level), new Vector2(viewport.Width - 130, 170), Color.Turquoise);
             }
             else
             {
-                SpritBatch.DrawString(Font, Strings.Option_Timer, new Vector2(50, 170), Color.White);
+                spriteBatch.DrawString(Font, Strings.Option_Timer, new Vector2(50, 170), Color.White);
                 // TimeSpan text is shown, e.g. 65 seconds appears as "00:01:05".
-                SpritBatch.DrawString(Font, Convert.ToString(timer), new Vector2(viewport.Width / 2 + 290, 170), Color.Turquoise);
+                spriteBatch.DrawString(Font, Convert.ToString(timer), new Vector2(viewport.Width / 2 + 290, 170), Color.Turquoise);
             }
-            SpritBatch.DrawString(Font, Led_answer, new Vector2(viewport.Width - 130, 210), Color.Turquoise);
-            SpritBatch.DrawString(Font, Strings.Optiom_Help, new Vector2(50, 210), Color.White);
-            SpritBatch.End();
+            spriteBatch.DrawString(Font, ledAnswer, new Vector2(viewport.Width - 130, 210), Color.Turquoise);
+            spriteBatch.DrawString(Font, Strings.Optiom_Help, new Vector2(50, 210), Color.White);
+            spriteBatch.End();
            
             base.Draw(gameTime);
         }

@@ -80,13 +80,13 @@ namespace Project.Tests
 			Play("e2e4 a7a6 e4e5 d7d5");
 			Move ep = Find("e5d6");
 			Assert.Equal(Move.enmName.EnPassent, ep.Name);
-			Assert.Equal("BlackPawn4", ep.pieceCaptured.MID);
+			Assert.Equal("BlackPawn4", ep.PieceCaptured.MID);
 			Assert.Equal("x", ep.Description);
 			Board.Make(ep);
 			Assert.Null(Sq("d5").Piece);
-			Assert.DoesNotContain(ep.pieceCaptured, Moves.TrackingPiece);
+			Assert.DoesNotContain(ep.PieceCaptured, Moves.TrackingPiece);
 			Board.Unmake(ep);
-			Assert.Contains(ep.pieceCaptured, Moves.TrackingPiece);
+			Assert.Contains(ep.PieceCaptured, Moves.TrackingPiece);
 			Play("g1f3 a6a5");
 			Assert.Null(Find("e5d6"));
 
@@ -96,7 +96,7 @@ namespace Project.Tests
 			List<Move> promotions = LegalMoves("h7");
 			Assert.Equal(8, promotions.Count);
 			Assert.Equal(4, promotions.FindAll(mv => mv.To.Name == "h8").Count);
-			Assert.Equal(4, promotions.FindAll(mv => mv.To.Name == "g8" && mv.pieceCaptured != null).Count);
+			Assert.Equal(4, promotions.FindAll(mv => mv.To.Name == "g8" && mv.PieceCaptured != null).Count);
 			Move knight = Find("h7h8", Move.enmName.PawnPromotionKnight);
 			Assert.Equal("-:N", knight.Description);
 			Assert.Equal("x:Q", Find("h7g8", Move.enmName.PawnPromotionQueen).Description);
@@ -127,8 +127,8 @@ namespace Project.Tests
 			Assert.Same(mate, game.MoveHistory.Last);
 			Assert.Same(game.PlayerBlack, game.PlayerToPlay);
 			Assert.False(game.PlayerBlack.IsThinking);
-			Assert.Equal(-1, game.PlayerBlack.Pieces.IndexOf(mate.pieceCaptured));
-			Assert.DoesNotContain(mate.pieceCaptured, Moves.TrackingPiece);
+			Assert.Equal(-1, game.PlayerBlack.Pieces.IndexOf(mate.PieceCaptured));
+			Assert.DoesNotContain(mate.PieceCaptured, Moves.TrackingPiece);
 
 			// Sam Loyd's ten-move stalemate.
 			game.New();
@@ -169,7 +169,7 @@ namespace Project.Tests
 			}
 			Assert.Equal(2, game.MoveHistory.Count);
 			Move reply = game.MoveHistory.Last;
-			Assert.Same(reply, Player.getTo.Last);
+			Assert.Same(reply, Player.RobotMove.Last);
 			Assert.Same(game.PlayerBlack, reply.Piece.Player);
 			Assert.Contains(reply.From.Name + reply.To.Name, replies);
 			Assert.Same(game.PlayerWhite, game.PlayerToPlay);

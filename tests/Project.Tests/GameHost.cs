@@ -136,7 +136,7 @@ namespace Project.Tests
                 MoveOnBoard("~116x", "118x");
                 MoveOnBoard("~119x", "117x");
             }
-            else if (move.pieceCaptured != null)
+            else if (move.PieceCaptured != null)
                 MoveOnBoard("~" + from + "x", "~" + to + "x", to + "x");
             else
                 MoveOnBoard("~" + from + "x", to + "x");
@@ -189,7 +189,7 @@ namespace Project.Tests
             foreach (int rank in new[] { 0, 1, 6, 7 })
                 for (int file = 0; file < 8; file++)
                     Board(rank * 16 + file + "x");
-            Assert.False(LodingGame.ISActive);
+            Assert.False(LodingGame.IsActive);
         }
 
         public void Dispose()

@@ -34,8 +34,8 @@ namespace Project.Tests
             ScreenEffect screens = (ScreenEffect)host.Game.Components[0];
             for (int i = 0; i < 14; i++)
                 Assert.NotEmpty(screens.GetModel(i).Meshes);
-            Assert.All(new[] { screens.GetSpritFont, screens.GetFontText }, font => Assert.Contains('\u0639', font.Characters));
-            Assert.All(new Texture2D[] { screens.GetShadow, screens.GetBackGround, screens.GetBoarder, screens.GetBlank, screens.ErrorTexture, screens.getpiece(3) }, Assert.NotNull);
+            Assert.All(new[] { screens.GetSpriteFont, screens.GetFontText }, font => Assert.Contains('\u0639', font.Characters));
+            Assert.All(new Texture2D[] { screens.GetShadow, screens.GetBackGround, screens.GetBorder, screens.GetBlank, screens.ErrorTexture, screens.GetPiece(3) }, Assert.NotNull);
             Assert.All(new[] { ScreenEffect.PlaceEffect, ScreenEffect.KillTick, ScreenEffect.CheckMove }, Assert.NotNull);
         }
 
@@ -47,7 +47,7 @@ namespace Project.Tests
             host.Key("Up");
             host.Key("Return");
             Assert.IsType<LodingGame>(GameHost.Top);
-            Assert.True(LodingGame.ISActive);
+            Assert.True(LodingGame.IsActive);
             // The game covers the menu and the background beneath it.
             Assert.All(ScreenEffect.GetScreens().Reverse().Skip(1), screen => Assert.Equal(ScreenState.Hidden, screen.ScreenState));
         }
@@ -71,10 +71,10 @@ namespace Project.Tests
             try
             {
                 host.NewGame();
-                Assert.False(Difficulty.UserTimer);
+                Assert.False(Difficulty.LevelMode);
                 Assert.Equal(TimeSpan.FromSeconds(65), Difficulty.Timer_Interval);
-                Assert.Equal(65, Difficulty.Get_MaxTimer);
-                Assert.False(Difficulty.Get_LED);
+                Assert.Equal(65, Difficulty.MaxTimer);
+                Assert.False(Difficulty.LEDOn);
             }
             finally
             {
@@ -117,7 +117,7 @@ namespace Project.Tests
                 host.FramesUntil(() => Timers.Clock().TotalSeconds > 1);
                 Assert.True(Timers.Clock().TotalSeconds < 5);
                 host.FramesUntil(() => GameHost.Top is GameOver, 75);
-                Assert.True(LodingGame.ISActive);
+                Assert.True(LodingGame.IsActive);
             }
             finally
             {
@@ -134,10 +134,10 @@ namespace Project.Tests
             foreach (int rank in new[] { 0, 1, 6, 7 })
                 for (int file = 0; file < 8; file++)
                 {
-                    Assert.True(LodingGame.ISActive);
+                    Assert.True(LodingGame.IsActive);
                     host.Board(rank * 16 + file + "x");
                 }
-            Assert.False(LodingGame.ISActive);
+            Assert.False(LodingGame.IsActive);
         }
 
         [Fact]
@@ -145,8 +145,8 @@ namespace Project.Tests
         {
             host.NewGame();
             host.Key("Escape");
-            Assert.IsType<PuaseGmae>(GameHost.Top);
-            Assert.True(LodingGame.ISActive);
+            Assert.IsType<PauseGame>(GameHost.Top);
+            Assert.True(LodingGame.IsActive);
             host.Key("Return");
             Assert.IsType<LodingGame>(GameHost.Top);
             host.MoveOnBoard("~20x", "52x");

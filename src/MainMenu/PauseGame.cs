@@ -9,9 +9,9 @@ namespace Project.MainMenu
     /// The pause screen over the game in level mode: Resume lets play go on, Exit goes back to the
     /// main menu.
     /// </summary>
-    public class PuaseGmae : MainMenuText
+    public class PauseGame : MainMenuText
     {
-        public PuaseGmae()
+        public PauseGame()
             : base("Pause")
         {
             IsPopup = true;
@@ -28,7 +28,7 @@ namespace Project.MainMenu
         /// </summary>
         public override void OnExit()
         {
-            LodingGame.ISActive = false;
+            LodingGame.IsActive = false;
             base.OnExit();
         }
 

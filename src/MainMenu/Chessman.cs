@@ -23,7 +23,7 @@ namespace Project.MainMenu
 	{
 		public Model Model;
 		public Matrix WorldTransforms;
-		public Matrix[] AbsoulateBoneTransforms;
+		public Matrix[] AbsoluteBoneTransforms;
 		public Force Force;
 
 		public Chessman()
