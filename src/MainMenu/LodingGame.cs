@@ -63,7 +63,7 @@ namespace Project.MainMenu
         private int? ItoMove = null;                //Piceice Position Horizontal
         private int? JtoMove = null;              //Piceice Position Vertical
         private bool Castle = false;
-        private List<ChessboardSquare> Moves = new List<ChessboardSquare>();
+        private List<ChessboardSquare> boardMoves = new List<ChessboardSquare>();
         static Cheating cheat = new Cheating();
         private float timer = .5f;
 
