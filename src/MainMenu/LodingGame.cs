@@ -557,7 +557,7 @@ namespace Project.MainMenu
         {
             spriteBatch = ScreenEffect.GetSpriteBatch;
             Texture2D black = ScreenEffect.GetShadow;
-            SpriteFont spr = ScreenEffect.GetSpriteFont;
+            SpriteFont menuFont = ScreenEffect.GetSpriteFont;
             textFont = ScreenEffect.GetFontText;
             Viewport view = ScreenEffect.GraphicsDevice.Viewport;
             Rectangle rect = new Rectangle(0, 0, view.Width, view.Height);
@@ -566,7 +566,7 @@ namespace Project.MainMenu
 
             // Milliseconds/100, rounded, gives a tenths digit from 0 to 10; 950 ms gives 9.5,
             // which rounds to even as 10.
-            spriteBatch.DrawString(spr, Timers.Clock().Hours + ":" + Timers.Clock().Minutes + ":" + Timers.Clock().Seconds +":"+Math.Round(Timers.Clock().Milliseconds/100f), new Vector2(50, 80), Color.Red);
+            spriteBatch.DrawString(menuFont, Timers.Clock().Hours + ":" + Timers.Clock().Minutes + ":" + Timers.Clock().Seconds +":"+Math.Round(Timers.Clock().Milliseconds/100f), new Vector2(50, 80), Color.Red);
             DrawTimers();
             DrawErrorMessages();
             spriteBatch.End();
@@ -1078,7 +1078,6 @@ namespace Project.MainMenu
                         ChessManPicked = true;
                         SquarePicked = true;
                     }
-                    var OldBox = Chessboard[SelectedI, SelectedJ];
                     // On a capture, the piece recorded on the destination square is found through
                     // its ForceI/ForceJ slot. It is moved far outside the board (which spans
                     // 0..140) instead of removed, so every array slot stays valid and DrawModel
@@ -1223,13 +1222,13 @@ namespace Project.MainMenu
         /// <summary>
         /// Update and keep the models in place according to updated chess board
         /// </summary>
-        /// <param name="ForceTomove"></param>
+        /// <param name="movedForce"></param>
         /// <param name="Current"></param>
         /// <param name="Destination"></param>
         /// <param name="isWhite"></param>
         /// <param name="Imoved"></param>
         /// <param name="Jmoved"></param>
-        private void UpdateChessBoard(Force ForceTomove, Vector3 Current, Vector3 Destination, bool isWhite, int Imoved, int Jmoved)
+        private void UpdateChessBoard(Force movedForce, Vector3 Current, Vector3 Destination, bool isWhite, int Imoved, int Jmoved)
         {
             // Positions are snapped with Round before dividing by the 20-unit square size, so an
             // interpolated value such as 119.8 still yields row 6 (120 / 20).
@@ -1290,7 +1289,7 @@ namespace Project.MainMenu
             int Newrow = (int)(Round(DestinationPosition.X) / 20);
             int Newcolm = (int)(Round(DestinationPosition.Z) / 20);
             Chessboard[oldRow, oldColm] = new ChessboardSquare();
-            Chessboard[Newrow, Newcolm] = new ChessboardSquare(isWhite, ForceTomove, Imoved, Jmoved);
+            Chessboard[Newrow, Newcolm] = new ChessboardSquare(isWhite, movedForce, Imoved, Jmoved);
         }
 
         /// <summary>
