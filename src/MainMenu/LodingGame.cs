@@ -57,7 +57,7 @@ namespace Project.MainMenu
         private LoadMain main;
         private Vector3 CurrentPosition;
         private Vector3 DestinationPosition;
-        private static string PieceName;            // Piceice Name
+        private static string PieceName;            // Piece Name
         private Force PawnNewForce = Force.Pawn;     //Pawn New Force
         private Force? ForceToMove = null;          //Piceice Force
         private int? ItoMove = null;                //Piceice Position Horizontal
